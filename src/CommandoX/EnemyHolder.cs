@@ -1,0 +1,75 @@
+using DortaTix;
+using UnityEngine;
+using UnityEngine.Events;
+using CoverShooter;
+
+namespace CommandoX
+{
+    [AddComponentMenu ("CommandoX/General/Enemy Holder")]
+    public class EnemyHolder : Singleton<EnemyHolder>
+    {
+        /// <summary>
+        /// The health and sight arrays are matched by index, so each enemy under this holder needs
+        /// both components, in the same child order.
+        /// </summary>
+        CharacterHealth[] _enemyHealth;
+        AISight[] _enemySight;
+        int _alertedEnemiesCount;
+
+        public int DeadEnemyCount { get; private set; }
+        public UnityEvent event_onEnemyDeath = new UnityEvent();
+
+        protected override void Awake()
+        {
+            base.Awake();
+            _enemyHealth = GetComponentsInChildren<CharacterHealth>();
+            for (int i = 0; i < _enemyHealth.Length; i++)
+            {
+                // Only enemies present at Awake are listened to. Children added later are not
+                // counted.
+                _enemyHealth[i].event_OnDead.AddListener(OnEnemyDeath);
+            }
+            _enemySight = GetComponentsInChildren<AISight>();
+        }
+
+        void Update()
+        {
+            // Posts a music state every frame: heavy combat for 3 or more alerted enemies, stealth
+            // for none, and light combat otherwise.
+            _alertedEnemiesCount = GetAlertedEnemiesCount();
+
+            if (_alertedEnemiesCount >= 3)
+            {
+                AkSoundEngine.PostEvent("State_CombatHeavy", gameObject);
+            }
+            else if (_alertedEnemiesCount == 0)
+            {
+                AkSoundEngine.PostEvent("State_Stealth", gameObject);
+            }
+            else
+            {
+                AkSoundEngine.PostEvent("State_CombatLight", gameObject);
+            }
+        }
+
+        public int GetAlertedEnemiesCount()
+        {
+            int count = 0;
+            for (int i = 0; i < _enemySight.Length; i++)
+            {
+                // Dead enemies are left out even if their sight still reports alerted.
+                if (_enemySight[i].IsAlerted && !_enemyHealth[i]._isDead)
+                {
+                    count++;
+                }
+            }
+            return count;
+        }
+
+        void OnEnemyDeath()
+        {
+            DeadEnemyCount++;
+            event_onEnemyDeath.Invoke();
+        }
+    }
+}
