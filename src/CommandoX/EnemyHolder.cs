@@ -14,6 +14,7 @@ namespace CommandoX
         /// </summary>
         CharacterHealth[] _enemyHealth;
         AISight[] _enemySight;
+        HUDFilledImage[] _healthBars;
         int _alertedEnemiesCount;
 
         public int DeadEnemyCount { get; private set; }
@@ -32,8 +33,31 @@ namespace CommandoX
             _enemySight = GetComponentsInChildren<AISight>();
         }
 
+        void Start()
+        {
+            // One bar per enemy, taken after every Awake so the bar manager's pool is ready.
+            _healthBars = new HUDFilledImage[_enemyHealth.Length];
+            for (int i = 0; i < _healthBars.Length; i++)
+            {
+                _healthBars[i] = EnemyHealthBarManager.Instance.GetHealthBar();
+                _healthBars[i].SetTargetTransform(_enemyHealth[i].transform);
+            }
+        }
+
         void Update()
         {
+            for (int i = 0; i < _healthBars.Length; i++)
+            {
+                // A dead enemy's bar is disabled, which returns it to the pool.
+                if (_healthBars[i] && _enemyHealth[i]._isDead)
+                {
+                    _healthBars[i].gameObject.SetActive(false);
+                    _healthBars[i] = null;
+                }
+                else if (_healthBars[i])
+                    _healthBars[i].SetFillAmount(_enemyHealth[i].Health / _enemyHealth[i].MaxHealth);
+            }
+
             // Posts a music state every frame: heavy combat for 3 or more alerted enemies, stealth
             // for none, and light combat otherwise.
             _alertedEnemiesCount = GetAlertedEnemiesCount();

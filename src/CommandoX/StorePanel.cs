@@ -56,6 +56,7 @@ namespace CommandoX
 
     public void CharacterSkinButtonClick(int buttonId)
     {
+      SkinsPanel.Instance.OnSkinButtonClick(buttonId);
     }
 
     public void WatchADButtonClick()

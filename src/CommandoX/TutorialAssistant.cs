@@ -90,8 +90,8 @@ namespace CommandoX
 				yield return null;
 			}
 			yield return null;
-			cameraManager.SetCameraToCharacter(transitionToSmooth: true);
-			Singleton<HUDGeneralFunctions>.Instance.RunningPanel.ShowHUDPanel();
+			cameraManager.SetCameraToCharacter(resetFOV: false);
+			Singleton<HUDGeneralFunctions>.Instance.RunningPanel.ShowHUDPanel(true);
 			yield return new WaitForSeconds(0.5f);
 			Singleton<HUDObjectivePanel>.Instance.OpenPanel();
 			yield return new WaitForSeconds(0.5f);
@@ -154,7 +154,7 @@ namespace CommandoX
 			yield return new WaitForSeconds(1f);
 			inputController.EnableInput();
 			inputController.ResetInput();
-			cameraManager.SetCameraToCharacter(transitionToSmooth: true);
+			cameraManager.SetCameraToCharacter(resetFOV: false);
 			while (!door.IsDoorOpen)
 			{
 				yield return null;
@@ -164,7 +164,7 @@ namespace CommandoX
 			// Show enemies
 			cameraManager.SetCameraLookAt(cameraLookAtTargets[2].position + Vector3.up * 1.5f, 25f, 1f);
 			yield return StartCoroutine(ShowBottomPopupText("Over there is real enemy, the closer they get to you the more damage they do.", bottomPopupBlankTime));
-			cameraManager.SetCameraToCharacter(transitionToSmooth: true);
+			cameraManager.SetCameraToCharacter(resetFOV: false);
 			yield return new WaitForSeconds(0.5f);
 			inputController.ResetInput();
 			inputController.EnableInput();
@@ -199,7 +199,7 @@ namespace CommandoX
 			inputController.ResetInput();
 			cameraManager.SetCameraLookAt(barrel.transform.position + Vector3.up * 1f, 14f, 1f);
 			yield return StartCoroutine(ShowBottomPopupText("Some objects in the environment can be exploded. Shoot the barrel to open the way.", bottomPopupBlankTime));
-			cameraManager.SetCameraToCharacter(transitionToSmooth: true);
+			cameraManager.SetCameraToCharacter(resetFOV: false);
 			barrel.IsTakingDamage = true;
 			// A destroyed Unity object compares as false, so this waits until the barrel is
 			// destroyed.
@@ -213,7 +213,7 @@ namespace CommandoX
 			inputController.ResetInput();
 			cameraManager.SetCameraLookAt(cashBox.transform.position, 25f, 1f);
 			yield return StartCoroutine(ShowBottomPopupText("There are many lootboxes in different levels. Collect the cash to unlock better equipment.", bottomPopupBlankTime));
-			cameraManager.SetCameraToCharacter(transitionToSmooth: true);
+			cameraManager.SetCameraToCharacter(resetFOV: false);
 			// Waits the same way until the cash box object is destroyed.
 			while (cashBox)
 			{

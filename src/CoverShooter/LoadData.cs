@@ -5,6 +5,7 @@ namespace CoverShooter
 {
     public class LoadData : MonoBehaviour
     {
+        [SerializeField]
         private SOScript so;
 
         private AmmoBar ammoBar_Main;

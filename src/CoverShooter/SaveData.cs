@@ -9,6 +9,7 @@ namespace CoverShooter
     /// </summary>
     public class SaveData : MonoBehaviour
     {
+        [SerializeField]
         private SOScript so;
         /// <summary>
         /// Shared by all Save methods; holds the last gun read.

@@ -32,5 +32,13 @@ namespace UnityEngine.Analytics.Experimental
                 
             }            
         }
+
+        /// <summary>
+        /// One rule of a trigger's rule list; it has no members yet.
+        /// </summary>
+        [System.Serializable]
+        public class TriggerRule
+        {
+        }
     }
 }

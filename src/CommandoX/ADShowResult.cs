@@ -1,0 +1,12 @@
+namespace CommandoX
+{
+	/// <summary>
+	/// How a rewarded ad ended. Only Finished earns the reward.
+	/// </summary>
+	public enum ADShowResult
+	{
+		Finished,
+		Skipped,
+		Failed
+	}
+}

@@ -1,0 +1,11 @@
+namespace DortaTix
+{
+	/// <summary>
+	/// Chosen in the inspector; EasingEquations.GetEasingFunction turns it into a curve.
+	/// </summary>
+	public enum EaseType
+	{
+		linear,
+		easeOutQuad
+	}
+}
