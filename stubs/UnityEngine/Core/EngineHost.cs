@@ -441,6 +441,9 @@ namespace UnityEngine
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb != null && mb.awoken && !mb.destroyed) Call(mb, "OnDestroy");
 				}
+			// Taken from its parent while it still compares as itself (a destroyed object equals null).
+			Transform parent = go.transform.parentT;
+			if (parent != null) parent.children.Remove(go.transform);
 			foreach (GameObject g in all)
 			{
 				g.destroyed = true;
@@ -451,8 +454,6 @@ namespace UnityEngine
 					if (mb != null) StopRoutines(mb);
 				}
 			}
-			Transform parent = go.transform.parentT;
-			if (parent != null) parent.children.Remove(go.transform);
 			objects.RemoveAll(o => o.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
 			ordered = null;
