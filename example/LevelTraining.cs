@@ -6,12 +6,30 @@ using UnityEngine;
 namespace Example
 {
 	/// <summary>
+	/// The AI package's part for a lone enemy: while its sight is alerted it aims its controller
+	/// at the target and holds fire (the controller fires its gun; a dead enemy does not).
+	/// </summary>
+	public class EnemyFire : MonoBehaviour
+	{
+		public Transform Target;
+
+		void Update()
+		{
+			MobileController controller = GetComponent<MobileController>();
+			Vector3 aim = Target.position - transform.position;
+			controller.Aiming = new Vector2(aim.x, aim.z);
+			controller.HasAiming = controller.Fire = GetComponent<AISight>().IsAlerted;
+		}
+	}
+
+	/// <summary>
 	/// "Training": the generic level laid out as a course along +Z, with the TutorialAssistant and
 	/// everything it points at. The steps: two camera paths and popups (BottomPopupButton goes on);
 	/// walk into MoveTarget (z 6..10); shoot TargetLeft, TargetRight (x = -8 / 8 beside z 5..11)
 	/// and TargetBack (z = -4); stand in the gate's DoorTrigger (z 21.5..28.5) for 3 s; crouch
-	/// (CrouchButton); shoot the Enemy ahead (z = 45); shoot the Barrel behind (z = 14, more than
-	/// 7 m away); walk into the CashBox (z 36..40); the mission passes.
+	/// (CrouchButton); shoot the Enemy ahead (z = 45), which hits back within 15 m; shoot the
+	/// Barrel behind (z = 14, more than 7 m away); walk into the CashBox (z 36..40); the mission
+	/// passes.
 	/// </summary>
 	static class LevelTraining
 	{
@@ -56,6 +74,14 @@ namespace Example
 
 			Transform gate = w.Door.transform.parent;
 			Transform enemy = w.EnemyHealth[0].transform;
+			// The enemy shoots the player it sees, hitting within 15 m (not from the gate's trigger).
+			CharacterMotor enemyMotor = enemy.gameObject.AddComponent<CharacterMotor>();
+			enemyMotor.Gun = Kit.Add<Gun>("EnemyGun", enemy.gameObject);
+			enemyMotor.Gun.Damage = 20f;
+			enemyMotor.Gun.Rate = 2f;
+			enemyMotor.Gun.Distance = 15f;
+			enemy.gameObject.AddComponent<MobileController>();
+			enemy.gameObject.AddComponent<EnemyFire>().Target = w.Player.transform;
 			Kit.Go("Tutorial").AddComponent<TutorialAssistant>().Set("playerHealth", w.PlayerHealth)
 				.Set("movementJoystick", w.Hud.MovementJoystick).Set("aimJoystick", w.Hud.AimJoystick)
 				.Set("missionObjectives", missionObjectives).Set("cameraManager", w.CameraManager).Set("inputController", w.Input)

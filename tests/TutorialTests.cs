@@ -1,0 +1,85 @@
+using CommandoX;
+using CoverShooter;
+using DortaTix;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The training level's tutorial, played as a new player plays it.
+	/// </summary>
+	public class TutorialTests : GameTest
+	{
+		/// <summary>
+		/// Holds the aim stick on one axis with fire down.
+		/// </summary>
+		static string[] Fire(string axis, string seconds)
+		{
+			string name = axis.Split(' ')[0];
+			return new[] { "hold axis " + axis, "hold mouse", "wait " + seconds, "release mouse", "release axis " + name };
+		}
+
+		static readonly string[] ToMovement =
+		{
+			// Path 1, two welcome popups, path 2, HUD, objectives under the mask, the move popup;
+			// K takes the sticks from the gamepad axes.
+			"wait 5", "click BottomPopupButton", "wait 1", "click BottomPopupButton", "wait 4", "click BottomPopupButton",
+			"wait 1.5", "click BottomPopupButton", "wait 0.5", "key K",
+		};
+
+		[Fact]
+		public void TrainingTutorialPlaysFromTheFirstStartToTheMissionPassOnce()
+		{
+			StartGame(firstRun: true);
+			Do(ToMovement);
+			// To the target, then the shooting popup and three targets.
+			Do("hold axis Vertical 1", "wait 2", "release axis Vertical", "wait 1", "click BottomPopupButton", "wait 1");
+			Do(Fire("Horizontal2 -1", "0.5"));
+			Do(Fire("Horizontal2 1", "0.5"));
+			Do(Fire("Vertical2 -1", "0.5"));
+			// The gate: its popup, then 3 s in its trigger; the enemy's popup; crouch.
+			Do("wait 1", "click BottomPopupButton", "wait 1.5", "hold axis Vertical 1", "wait 4.5", "release axis Vertical",
+				"wait 4.5", "click BottomPopupButton", "wait 2", "click BottomPopupButton", "wait 0.5", "click CrouchButton", "wait 1");
+			// Within the enemy's reach: hit at 20 a shot until below half, then no more.
+			Do("hold axis Vertical 1", "wait 2", "release axis Vertical", "wait 2");
+			Assert.Equal(40f, Get<CharacterHealth>("Player").Health);
+			Do(Fire("Vertical2 1", "1"));
+			// The barrel behind, then the cash box ahead.
+			Do("wait 1", "click BottomPopupButton", "wait 1");
+			Do(Fire("Vertical2 -1", "1"));
+			Do("wait 1", "click BottomPopupButton", "wait 1", "hold axis Vertical 1", "wait 2", "release axis Vertical");
+			Assert.Equal(0, PlayerPrefs.GetInt("TutorialFirstRun"));
+			Do("click BottomPopupButton", "wait 5");
+
+			Assert.Equal(1, PlayerPrefs.GetInt("TutorialFirstRun"));
+			Assert.Equal(new[] { true, true, true }, SavegameManager.Instance.userData.missionSelectionData.environments[0].levels[0].objectivesCompleted);
+			Assert.Equal("MISSION   COMPLETED", Get<Text>("GameoverTitle").text);
+			Do("click MenuButton", "wait 3");
+			Restart();
+			Do("wait 3");
+			Assert.Equal("Main", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void TutorialStepsWaitForAHalfPushedStickAndKeepTheBarrelWholeUntilItsTurn()
+		{
+			StartGame(firstRun: true);
+			Do(ToMovement);
+			// A stick under half way walks the player to the target, but the step waits.
+			Do("hold axis Vertical 0.3", "wait 6", "release axis Vertical", "wait 1");
+			Assert.True(Get<HUDObjectivePanel>("ObjectivePanel").GetObjectiveStatus(0));
+			Assert.False(Find("BottomPopupText").activeInHierarchy);
+			Do("hold axis Vertical 1", "wait 0.2", "release axis Vertical", "wait 0.5");
+			Assert.True(Find("BottomPopupText").activeInHierarchy);
+			Assert.StartsWith("Next task is target practice.", Get<Text>("BottomPopupMessage").text);
+			// Shot during target practice, the barrel ahead takes no damage.
+			Do("click BottomPopupButton", "wait 1");
+			Do(Fire("Vertical2 1", "1"));
+			Assert.Equal(30f, Get<CharacterHealth>("Barrel").Health);
+			Assert.Equal(100f, Get<CharacterHealth>("Player").Health);
+		}
+	}
+}
