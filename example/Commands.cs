@@ -393,6 +393,8 @@ namespace Example
 			if (rect != null && (Mathf.Abs(rect.localPosition.x) > 0.5f || Mathf.Abs(rect.localPosition.y) > 0.5f))
 				text.Append("  at (").Append(rect.localPosition.x.ToString("0", CultureInfo.InvariantCulture))
 					.Append(", ").Append(rect.localPosition.y.ToString("0", CultureInfo.InvariantCulture)).Append(')');
+			if (rect != null && rect.localEulerAngles.z > 0.5f && rect.localEulerAngles.z < 359.5f)
+				text.Append("  turned ").Append(rect.localEulerAngles.z.ToString("0", CultureInfo.InvariantCulture));
 			return text.Length > start;
 		}
 

@@ -151,7 +151,7 @@ namespace Example
 			frame.gameObject.AddComponent<Map>().Set("_mapImage", mapImage.transform)
 				.Set("_enemyBlipPrefab", Kit.Image(mapImage.gameObject, "EnemyBlip", "EnemyBlip").gameObject)
 				.Set("_playerArrow", Kit.Image(frame.gameObject, "PlayerArrow", "PlayerArrow").transform)
-				.Set("_checkpointBlip", Kit.Image(frame.gameObject, "CheckpointPointer", "CheckpointPointer").transform)
+				.Set("_checkpointBlip", Kit.Image(mapImage.gameObject, "CheckpointPointer", "CheckpointPointer").transform)
 				.Set("_playerTarget", w.PlayerHealth).Set("_enemyTargetsContainer", w.Enemies).Set("_checkpointsContainer", w.Checkpoints);
 
 			DoorFill = FilledImage(Kit.Go("DoorFill", panel));
