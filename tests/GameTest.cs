@@ -1,7 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
+using CommandoX;
 using Example;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is one static world, so tests run one at a time.
@@ -63,6 +67,66 @@ namespace Tests
 		protected static T Get<T>(string name) where T : Component
 		{
 			return Find(name).GetComponent<T>();
+		}
+
+		/// <summary>
+		/// What the commands printed (logs, ads, sounds).
+		/// </summary>
+		protected static string Printed(params string[] commands)
+		{
+			TextWriter console = Console.Out;
+			StringWriter printed = new StringWriter();
+			Console.SetOut(printed);
+			try { Do(commands); }
+			finally { Console.SetOut(console); }
+			return printed.ToString();
+		}
+
+		protected static string Text(string name)
+		{
+			return Get<Text>(name).text;
+		}
+
+		/// <summary>
+		/// The open popup's title and content, or null when none is open.
+		/// </summary>
+		protected static string Popup()
+		{
+			return Find("PopupDialog").activeInHierarchy ? Text("PopupTitle") + ": " + Text("PopupContent") : null;
+		}
+
+		/// <summary>
+		/// The salary is stored with a random float offset, so it comes back within rounding.
+		/// </summary>
+		protected static void Salary(float expected)
+		{
+			Assert.Equal(expected, GameData.Instance.Salary, 0.05);
+		}
+
+		protected static string Scene()
+		{
+			return SceneManager.GetActiveScene().name;
+		}
+
+		protected static string Wait(float seconds)
+		{
+			return "wait " + seconds.ToString(CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Holds the left stick forward (or back) for a while.
+		/// </summary>
+		protected static void Walk(float seconds, int direction = 1)
+		{
+			Do("hold axis Vertical " + direction, Wait(seconds), "release axis Vertical");
+		}
+
+		/// <summary>
+		/// Holds the aim stick (straight ahead unless told) with fire down.
+		/// </summary>
+		protected static void Shoot(float seconds, string aim = "Vertical2 1")
+		{
+			Do("hold axis " + aim, "hold mouse", Wait(seconds), "release mouse", "release axis " + aim.Split(' ')[0]);
 		}
 
 		public void Dispose()

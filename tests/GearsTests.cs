@@ -17,10 +17,6 @@ namespace Tests
 			return string.Join("|", Commands.Show(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
 		}
 
-		static string Popup()
-		{
-			return Find("PopupDialog").activeInHierarchy ? Get<Text>("PopupTitle").text + ": " + Get<Text>("PopupContent").text : null;
-		}
 
 		/// <summary>
 		/// Marks objectives done in the mission data: each is a star.
@@ -36,13 +32,6 @@ namespace Tests
 			Do("click OptionsButton", "click CheatsButton", "call CheatsCanvas ApplyCheat cash", "click CloseCheatsButton");
 		}
 
-		/// <summary>
-		/// The salary is stored with a random float offset, so it comes back within rounding.
-		/// </summary>
-		static void Salary(float expected)
-		{
-			Assert.Equal(expected, GameData.Instance.Salary, 0.05);
-		}
 
 		static int[] Slots()
 		{

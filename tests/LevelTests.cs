@@ -30,10 +30,6 @@ namespace Tests
 			return Data.environments[environment].levels[level];
 		}
 
-		static string Text(string name)
-		{
-			return Get<Text>(name).text;
-		}
 
 		static string Sprite(string name)
 		{
@@ -63,36 +59,9 @@ namespace Tests
 			Do("load " + LevelData(environment, level).sceneName, "wait 0.1");
 		}
 
-		static string Wait(float seconds)
-		{
-			return "wait " + seconds.ToString(CultureInfo.InvariantCulture);
-		}
 
-		static void Walk(float seconds)
-		{
-			Do("hold axis Vertical 1", Wait(seconds), "release axis Vertical");
-		}
 
-		/// <summary>
-		/// Fires straight ahead.
-		/// </summary>
-		static void Shoot(float seconds)
-		{
-			Do("hold axis Vertical2 1", "hold mouse", Wait(seconds), "release mouse", "release axis Vertical2");
-		}
 
-		/// <summary>
-		/// What the commands printed (sounds, logs).
-		/// </summary>
-		static string Printed(params string[] commands)
-		{
-			TextWriter console = Console.Out;
-			StringWriter printed = new StringWriter();
-			Console.SetOut(printed);
-			try { Do(commands); }
-			finally { Console.SetOut(console); }
-			return printed.ToString();
-		}
 
 		static Vector3 Player
 		{

@@ -16,22 +16,8 @@ namespace Tests
 
 		static MissionSelectionData Missions { get { return SavegameManager.Instance.userData.missionSelectionData; } }
 
-		static string TextOf(string name) { return Get<Text>(name).text; }
 
-		static string Scene() { return SceneManager.GetActiveScene().name; }
 
-		/// <summary>
-		/// What the commands print (logs, ads, sounds).
-		/// </summary>
-		static string Printed(params string[] commands)
-		{
-			TextWriter console = Console.Out;
-			StringWriter printed = new StringWriter();
-			Console.SetOut(printed);
-			try { Do(commands); }
-			finally { Console.SetOut(console); }
-			return printed.ToString();
-		}
 
 		[Fact]
 		public void SplashGoesToTheMenuAfterFiveSeconds()
@@ -62,11 +48,11 @@ namespace Tests
 		{
 			StartGame();
 			GameData.Instance.Salary = 1234567;
-			Assert.Equal("1,234,567", TextOf("SalaryText"));
+			Assert.Equal("1,234,567", Text("SalaryText"));
 			Missions.environments[0].levels[0].objectivesCompleted = new bool[] { true, true, false };
 			Missions.environments[1].levels[1].objectivesCompleted[2] = true;
 			Do("load Main", "wait 1");
-			Assert.Equal("3", TextOf("StarsText"));
+			Assert.Equal("3", Text("StarsText"));
 		}
 
 		[Fact]
@@ -76,15 +62,15 @@ namespace Tests
 			MissionSelectionData.EnvironmentData.Level downtown = Missions.environments[1].levels[0];
 			downtown.lockStatus = LevelSelectButton.ButtonStatus.Silver;
 			downtown.objectivesCompleted[1] = true;
-			Assert.Equal("Season  0 :  Training Camp", TextOf("SeasonTitle2"));
+			Assert.Equal("Season  0 :  Training Camp", Text("SeasonTitle2"));
 			Assert.False(Get<Button>("LeftButton").interactable);
 
 			Do("click RightButton", "wait 1");
-			Assert.Equal("Season  1 :  Urban City", TextOf("SeasonTitle2"));
-			Assert.Equal("Downtown", TextOf(Tile + "/LevelName"));
+			Assert.Equal("Season  1 :  Urban City", Text("SeasonTitle2"));
+			Assert.Equal("Downtown", Text(Tile + "/LevelName"));
 			Assert.Equal("LevelCity1", Get<Image>(Tile + "/LevelImage").sprite.name);
 			Assert.Equal("MedalSilver", Get<Image>(Tile + "/Medal").sprite.name);
-			Assert.Equal("FIND THE CASH BOX", TextOf(Tile + "/Objective1"));
+			Assert.Equal("FIND THE CASH BOX", Text(Tile + "/Objective1"));
 			Assert.Equal(ColorManager.Instance.CompleteObjectiveColor, Get<Text>(Tile + "/Objective1").color);
 			Assert.Equal(ColorManager.Instance.NormalObjectiveColor, Get<Text>(Tile + "/Objective0").color);
 			Assert.False(Get<Button>(Tile + "#2").interactable);
@@ -107,7 +93,7 @@ namespace Tests
 		{
 			StartGame();
 			Do("click RightButton", "wait 1", "click Downtown", "click PlayButton");
-			Assert.Equal("Kill all enemies", TextOf("LoadingScreen(Clone)/LoadingObjectives/ObjectiveText0"));
+			Assert.Equal("Kill all enemies", Text("LoadingScreen(Clone)/LoadingObjectives/ObjectiveText0"));
 			Assert.True(Find("PreloadPanel").activeInHierarchy);
 
 			string printed = Printed("click LoadingWatchADButton", "wait 1");
@@ -126,7 +112,7 @@ namespace Tests
 			Environment.SetEnvironmentVariable("ADS_RESULT", "Skipped");
 			StartGame();
 			Do("click RightButton", "wait 1", "click Downtown", "click PlayButton", "click LoadingWatchADButton", "wait 1");
-			Assert.Equal("AD was skipped", TextOf("PopupContent"));
+			Assert.Equal("AD was skipped", Text("PopupContent"));
 			Assert.Equal("Main", Scene());
 			Do("click PopupOKButton", "wait 3");
 			Assert.Equal("City1", Scene());
@@ -153,7 +139,7 @@ namespace Tests
 			Do("click GearsTab", "wait 1");
 			Assert.False(Find("GearsPanel").activeSelf);
 			Assert.InRange(label.anchoredPosition.y, 49f, 50f);
-			Assert.Equal("Season 1: Downtown", TextOf("LevelLabelText"));
+			Assert.Equal("Season 1: Downtown", Text("LevelLabelText"));
 		}
 
 		[Fact]
@@ -173,7 +159,7 @@ namespace Tests
 		{
 			StartGame();
 			Do("click OptionsButton", "wait 1", "click CheatsButton", "call CheatsCanvas(Clone) ApplyCheat cash");
-			Assert.Equal("10,000", TextOf("SalaryText"));
+			Assert.Equal("10,000", Text("SalaryText"));
 			Assert.Contains("Unknown cheat code: nocode", Printed("call CheatsCanvas(Clone) ApplyCheat nocode"));
 			Time.timeScale = 0f;
 			Do("click CloseCheatsButton");

@@ -13,7 +13,6 @@ namespace Tests
 
 		static UserData Data { get { return SavegameManager.Instance.userData; } }
 
-		static string TextOf(string name) { return Get<Text>(name).text; }
 
 		[Fact]
 		public void ProgressIsSavedWhenTheGameLeavesTheScreenAndLoadedAtStart()
@@ -35,9 +34,9 @@ namespace Tests
 
 			Restart();
 			seasons = Data.missionSelectionData.environments;
-			Assert.Equal("4,321", TextOf("SalaryText"));
-			Assert.Equal("2", TextOf("StarsText"));
-			Assert.Equal("Season  1 :  Urban City", TextOf("SeasonTitle2"));
+			Assert.Equal("4,321", Text("SalaryText"));
+			Assert.Equal("2", Text("StarsText"));
+			Assert.Equal("Season  1 :  Urban City", Text("SeasonTitle2"));
 			Assert.Equal("MedalGold", Get<Image>(Tile + "/Medal").sprite.name);
 			Assert.True(Find(Tile + "/Selected").activeSelf);
 			Assert.True(Get<Button>(Tile + "#2").interactable);
@@ -57,11 +56,11 @@ namespace Tests
 			StartGame();
 			GameData.Instance.Salary = 5000;
 			Restart();
-			Assert.Equal("5,000", TextOf("SalaryText"));
+			Assert.Equal("5,000", Text("SalaryText"));
 
 			PlayerPrefs.DeleteKey("DirtySaveData");
 			Restart();
-			Assert.Equal("", TextOf("SalaryText"));
+			Assert.Equal("", Text("SalaryText"));
 			Assert.Equal(2, PlayerPrefs.GetInt("DirtySaveData"));
 
 			GameData.Instance.Salary = 7000;
@@ -73,7 +72,7 @@ namespace Tests
 			Example.Game.Start();
 			Do("wait 6");
 			Assert.Equal("Main", SceneManager.GetActiveScene().name);
-			Assert.Equal("", TextOf("SalaryText"));
+			Assert.Equal("", Text("SalaryText"));
 			Assert.Empty(EngineHost.Errors);
 		}
 

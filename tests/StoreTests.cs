@@ -9,26 +9,8 @@ namespace Tests
 {
 	public class StoreTests : GameTest
 	{
-		static string Text(string name)
-		{
-			return Get<Text>(name).text;
-		}
 
-		/// <summary>
-		/// The open popup's title and content, or null when none is open.
-		/// </summary>
-		static string Popup()
-		{
-			return Find("PopupDialog").activeInHierarchy ? Text("PopupTitle") + ": " + Text("PopupContent") : null;
-		}
 
-		/// <summary>
-		/// The salary is stored with a random float offset, so it comes back within rounding.
-		/// </summary>
-		static void Salary(float expected)
-		{
-			Assert.Equal(expected, GameData.Instance.Salary, 0.05);
-		}
 
 		static PlayerData Player
 		{

@@ -13,14 +13,6 @@ namespace Tests
 	/// </summary>
 	public class TutorialTests : GameTest
 	{
-		/// <summary>
-		/// Holds the aim stick on one axis with fire down.
-		/// </summary>
-		static string[] Fire(string axis, string seconds)
-		{
-			string name = axis.Split(' ')[0];
-			return new[] { "hold axis " + axis, "hold mouse", "wait " + seconds, "release mouse", "release axis " + name };
-		}
 
 		static readonly string[] ToMovement =
 		{
@@ -37,19 +29,19 @@ namespace Tests
 			Do(ToMovement);
 			// To the target, then the shooting popup and three targets.
 			Do("hold axis Vertical 1", "wait 2", "release axis Vertical", "wait 1", "click BottomPopupButton", "wait 1");
-			Do(Fire("Horizontal2 -1", "0.5"));
-			Do(Fire("Horizontal2 1", "0.5"));
-			Do(Fire("Vertical2 -1", "0.5"));
+			Shoot(0.5f, "Horizontal2 -1");
+			Shoot(0.5f, "Horizontal2 1");
+			Shoot(0.5f, "Vertical2 -1");
 			// The gate: its popup, then 3 s in its trigger; the enemy's popup; crouch.
 			Do("wait 1", "click BottomPopupButton", "wait 1.5", "hold axis Vertical 1", "wait 4.5", "release axis Vertical",
 				"wait 4.5", "click BottomPopupButton", "wait 2", "click BottomPopupButton", "wait 0.5", "click CrouchButton", "wait 1");
 			// Within the enemy's reach: hit at 20 a shot until below half, then no more.
 			Do("hold axis Vertical 1", "wait 2", "release axis Vertical", "wait 2");
 			Assert.Equal(40f, Get<CharacterHealth>("Player").Health);
-			Do(Fire("Vertical2 1", "1"));
+			Shoot(1f, "Vertical2 1");
 			// The barrel behind, then the cash box ahead.
 			Do("wait 1", "click BottomPopupButton", "wait 1");
-			Do(Fire("Vertical2 -1", "1"));
+			Shoot(1f, "Vertical2 -1");
 			Do("wait 1", "click BottomPopupButton", "wait 1", "hold axis Vertical 1", "wait 2", "release axis Vertical");
 			Assert.Equal(0, PlayerPrefs.GetInt("TutorialFirstRun"));
 			Do("click BottomPopupButton", "wait 5");
@@ -77,7 +69,7 @@ namespace Tests
 			Assert.StartsWith("Next task is target practice.", Get<Text>("BottomPopupMessage").text);
 			// Shot during target practice, the barrel ahead takes no damage.
 			Do("click BottomPopupButton", "wait 1");
-			Do(Fire("Vertical2 1", "1"));
+			Shoot(1f, "Vertical2 1");
 			Assert.Equal(30f, Get<CharacterHealth>("Barrel").Health);
 			Assert.Equal(100f, Get<CharacterHealth>("Player").Health);
 		}

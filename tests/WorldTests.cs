@@ -37,28 +37,8 @@ namespace Tests
 				healthPack ? "click LoadingWatchADButton" : "click LoadingNextButton", "wait 4", "key K");
 		}
 
-		static void Walk(float seconds, int direction = 1)
-		{
-			Do("hold axis Vertical " + direction, "wait " + seconds, "release axis Vertical");
-		}
 
-		static void Shoot(float seconds, string aim = "Vertical2 1")
-		{
-			Do("hold axis " + aim, "hold mouse", "wait " + seconds, "release mouse", "release axis " + aim.Split(' ')[0]);
-		}
 
-		/// <summary>
-		/// What the commands printed (logs, sounds).
-		/// </summary>
-		static string Printed(params string[] commands)
-		{
-			TextWriter console = Console.Out;
-			StringWriter printed = new StringWriter();
-			Console.SetOut(printed);
-			try { Do(commands); }
-			finally { Console.SetOut(console); }
-			return printed.ToString();
-		}
 
 		static float Health(string name)
 		{
