@@ -386,6 +386,9 @@ namespace Example
 			ScrollRect scroll = go.GetComponent<ScrollRect>();
 			if (scroll != null)
 				text.Append("  scroll ").Append(scroll.verticalNormalizedPosition.ToString("0.00", CultureInfo.InvariantCulture));
+			CoverShooter.AmmoBar ammo = go.GetComponent<CoverShooter.AmmoBar>();
+			if (ammo != null && ammo.Name != null && ammo.Name.transform.parent != go.transform)
+				text.Append("  gun \"").Append(ammo.Name.text).Append('"');
 			Dialog dialog = go.GetComponent<Dialog>();
 			if (dialog != null)
 				text.Append("  (dialog open)");

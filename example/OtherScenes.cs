@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CoverShooter;
 using UnityEngine;
 using UnityEngine.Analytics.Experimental.Tracker;
 using UnityEngine.UI;
@@ -7,49 +6,14 @@ using UnityEngine.UI;
 namespace Example
 {
 	/// <summary>
-	/// Scenes of the remaining components: "Armory" (gun picks kept in the shared gun asset and
-	/// shown on the two ammo bars) and "EventParams" (analytics event parameters, read as the
-	/// engine's event tracker reads them).
+	/// The scene of the analytics event parameters ("EventParams"), read as the engine's event
+	/// tracker reads them. (The gun picks and their two ammo bars are in every level's pause panel.)
 	/// </summary>
 	public static class OtherScenes
 	{
-		/// <summary>
-		/// The shared "Gun Data" asset: loaded once a run, the same object in every scene.
-		/// </summary>
-		static SOScript _gunData;
-
 		public static void Register()
 		{
-			_gunData = ScriptableObject.CreateInstance<SOScript>();
-			_gunData.name = "Gun Data";
-			EngineHost.RegisterScene("Armory", BuildArmory);
 			EngineHost.RegisterScene("EventParams", BuildEventParams);
-		}
-
-		/// <summary>
-		/// Gun1Button..Gun6Button (tagged Gun1..Gun6, each with its gun's AmmoBar) send "Save_GunN"
-		/// to SaveData as the editor wires them; LoadData copies the asset's two slots to the bars
-		/// tagged "Main Gun" and "Secondary Gun".
-		/// </summary>
-		static void BuildArmory()
-		{
-			GameObject canvas = Kit.Go("ArmoryCanvas");
-			canvas.AddComponent<Canvas>();
-			SaveData save = Kit.Add<SaveData>("GunPicks", canvas).Set("so", _gunData);
-			for (int i = 0; i < LevelHud.GunNames.Length; i++)
-			{
-				string message = "Save_Gun" + (i + 1);
-				Button button = Kit.Button(save.gameObject, "Gun" + (i + 1) + "Button", delegate { save.gameObject.SendMessage(message); });
-				button.tag = "Gun" + (i + 1);
-				AmmoBar bar = button.gameObject.AddComponent<AmmoBar>();
-				bar.Target = Kit.Add<Gun>("Gun", button.gameObject);
-				bar.Name = Kit.Text(button.gameObject, "Name", LevelHud.GunNames[i]);
-				bar.Icon = Kit.Image(button.gameObject, "Icon", LevelHud.GunNames[i] + "Icon").rectTransform;
-			}
-			GameObject bars = Kit.Go("AmmoBars", canvas);
-			bars.AddComponent<LoadData>().Set("so", _gunData);
-			AmmoBarView.Add(bars, "MainGunBar", "Main Gun");
-			AmmoBarView.Add(bars, "SecondaryGunBar", "Secondary Gun");
 		}
 
 		/// <summary>
@@ -80,29 +44,6 @@ namespace Example
 			ValueProperty property = new ValueProperty().Set("m_PropertyType", type).Set("m_Value", value)
 				.Set("m_ValueType", "System.String").Set("m_Target", field);
 			return new AnalyticsEventParam().Set("m_Name", name).Set("m_GroupID", "").Set("m_Value", property);
-		}
-	}
-
-	/// <summary>
-	/// What an ammo bar draws (the stand-in draws nothing): the name of the gun it holds.
-	/// </summary>
-	public class AmmoBarView : MonoBehaviour
-	{
-		public AmmoBar Bar;
-		public Text Label;
-
-		public static void Add(GameObject parent, string name, string tag)
-		{
-			GameObject go = Kit.Go(name, parent);
-			go.tag = tag;
-			AmmoBarView view = go.AddComponent<AmmoBarView>();
-			view.Bar = go.AddComponent<AmmoBar>();
-			view.Label = Kit.Text(go, "Label");
-		}
-
-		void LateUpdate()
-		{
-			Label.text = Bar.Name != null ? Bar.Name.text : "";
 		}
 	}
 

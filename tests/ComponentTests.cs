@@ -22,18 +22,27 @@ namespace Tests
 			return gun != null ? gun.text : null;
 		}
 
+		/// <summary>
+		/// A gun picked in the pause panel; the HUD's bars show it once the game runs again.
+		/// </summary>
+		static void Pick(int gun)
+		{
+			Do("click PauseButton", "wait 0.5", "click Gun" + gun + "Button", "click ResumeButton", "wait 0.5");
+		}
+
 		[Fact]
 		public void GunPicksFillTheTwoAmmoBarSlotsInTurn()
 		{
 			StartGame();
-			Do("load Armory", "click Gun3Button");
+			Do("load City1", "wait 1");
+			Pick(3);
 			Assert.Equal("Shotgun", Bar("MainGunBar"));
 			Assert.Null(Bar("SecondaryGunBar"));
-			Do("click Gun5Button");
+			Pick(5);
 			Assert.Equal("Shotgun", Bar("MainGunBar"));
 			Assert.Equal("Minigun", Bar("SecondaryGunBar"));
 			Assert.Same(Get<AmmoBar>("Gun5Button").Target, Get<AmmoBar>("SecondaryGunBar").Target);
-			Do("click Gun2Button");
+			Pick(2);
 			Assert.Equal("Rifle", Bar("MainGunBar"));
 			Assert.Equal("Minigun", Bar("SecondaryGunBar"));
 		}
