@@ -11,19 +11,10 @@ namespace CommandoX
 		[SerializeField]
 		private CoverShooter.CharacterHealth _playerHealth;
 
-		/// <summary>
-		/// The serialized player, else the CharacterHealth of the object tagged "Player".
-		/// </summary>
 		public CoverShooter.CharacterHealth PlayerHealth
 		{
 			get
 			{
-				if (!_playerHealth)
-				{
-					GameObject player = GameObject.FindWithTag("Player");
-					if (player)
-						_playerHealth = player.GetComponent<CoverShooter.CharacterHealth>();
-				}
 				return _playerHealth;
 			}
 		}

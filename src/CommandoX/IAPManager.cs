@@ -27,9 +27,7 @@ namespace CommandoX
 			if (Instance != this)
 				return;
 
-			int salaryBonusCount = 0;
-			if (SavegameManager.Instance != null && SavegameManager.Instance.userData.storePanelData != null && SavegameManager.Instance.userData.storePanelData.salaryBonus != null)
-				salaryBonusCount = SavegameManager.Instance.userData.storePanelData.salaryBonus.Length;
+			int salaryBonusCount = SavegameManager.Instance.userData.storePanelData.salaryBonus.Length;
 
 			salaryBonusProductId = new string[salaryBonusCount];
 			string[] productIds = new string[salaryBonusCount + 1];
@@ -76,13 +74,6 @@ namespace CommandoX
 
 		public void BuySalaryBonus(int salaryBonusId, Action<bool, string> callback)
 		{
-			if (salaryBonusId < 0 || salaryBonusId >= salaryBonusProductId.Length)
-			{
-				Debug.LogError("IAPManager: no salary bonus product " + salaryBonusId);
-				if (callback != null)
-					callback(false, string.Empty);
-				return;
-			}
 			PurchaseStore.Purchase(salaryBonusProductId[salaryBonusId], callback);
 		}
 	}

@@ -14,8 +14,6 @@ namespace UnityEngine.Purchasing
         private static readonly Dictionary<string, ProductMetadata> _products = new Dictionary<string, ProductMetadata>();
         private static bool _succeedNextPurchase;
 
-        public static bool IsInitialized { get; private set; }
-
         /// <summary>
         /// Registers the products; onInitialized runs once they are known (before this returns).
         /// </summary>
@@ -26,7 +24,6 @@ namespace UnityEngine.Purchasing
             {
                 _products[productIds[i]] = new ProductMetadata(DefaultPriceString);
             }
-            IsInitialized = true;
             if (onInitialized != null)
                 onInitialized();
         }
