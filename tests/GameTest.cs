@@ -56,7 +56,11 @@ namespace Tests
 		protected static void Do(params string[] commands)
 		{
 			foreach (string command in commands)
+			{
 				Assert.True(Commands.Execute(command), command);
+				// A script that throws, or logs an error, fails the job.
+				Assert.Empty(EngineHost.Errors);
+			}
 		}
 
 		protected static GameObject Find(string name)
