@@ -15,7 +15,6 @@ namespace UnityEngine.Events
 
 		protected void Add(Delegate call) { if (call != null) _listeners.Add(call); }
 		protected void Remove(Delegate call) { _listeners.RemoveAll(d => d.Equals(call)); }
-		public void RemoveAllListeners() { _listeners.Clear(); }
 		// Listeners added or removed during an invoke take effect from the next one.
 		protected Delegate[] Calls() { return _listeners.ToArray(); }
 	}

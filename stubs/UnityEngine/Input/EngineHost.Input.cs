@@ -12,7 +12,6 @@ namespace UnityEngine
 		/// <summary>Holds or releases a named button (Input.GetButton...) from the coming frame on.</summary>
 		public static void SetButton(string name, bool held) { Input.Hold(name, held); }
 		/// <summary>The named button is down in the coming frame and up in the frame after.</summary>
-		public static void PressButton(string name) { Input.Press(name); }
 		public static void SetMouseButton(int button, bool held) { Input.Hold(KeyCode.Mouse0 + button, held); }
 		public static void SetMousePosition(Vector2 position) { Input.SetMousePosition(position); }
 		/// <summary>Moves the mouse there; button 0 goes down in the coming frame and up in the frame after.</summary>

@@ -22,10 +22,8 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static bool GetButton(string name) { return !_reset && _held.Contains(name); }
 		public static bool GetButtonDown(string name) { return !_reset && _down.Contains(name); }
-		public static bool GetButtonUp(string name) { return !_reset && _up.Contains(name); }
 		/// <summary>The value held for the axis (no smoothing); 0 if none was set.</summary>
 		public static float GetAxis(string name) { float v; return !_reset && _axes.TryGetValue(name, out v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static Vector3 mousePosition { get { return _mousePosition; } }
 
 		/// <summary>Every key, button and axis reads as released / zero for the rest of this frame.</summary>
