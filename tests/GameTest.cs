@@ -53,6 +53,25 @@ namespace Tests
 			Do("wait 6");
 		}
 
+		/// <summary>
+		/// Starts the game, selects the level in the mission data as the menu does (with objectives
+		/// done in earlier runs) and loads its scene; returns what the load printed.
+		/// </summary>
+		protected string Play(int environment, int level, params int[] done)
+		{
+			StartGame();
+			Missions.activeEnvironment = environment;
+			Missions.ActiveEnvironementData.activeLevel = level;
+			foreach (int i in done)
+				Missions.ActiveEnvironementData.ActiveLevel.objectivesCompleted[i] = true;
+			return Printed("load " + Missions.ActiveEnvironementData.ActiveLevel.sceneName, "wait 0.1");
+		}
+
+		protected static MissionSelectionData Missions
+		{
+			get { return SavegameManager.Instance.userData.missionSelectionData; }
+		}
+
 		protected static void Do(params string[] commands)
 		{
 			foreach (string command in commands)
@@ -89,6 +108,11 @@ namespace Tests
 		protected static string Text(string name)
 		{
 			return Get<Text>(name).text;
+		}
+
+		protected static string Sprite(string name)
+		{
+			return Get<Image>(name).sprite.name;
 		}
 
 		/// <summary>

@@ -17,21 +17,19 @@ namespace Tests
 			return string.Join("|", Commands.Show(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
 		}
 
-
 		/// <summary>
 		/// Marks objectives done in the mission data: each is a star.
 		/// </summary>
 		static void Stars(int count)
 		{
 			for (int i = 0; i < count; i++)
-				SavegameManager.Instance.userData.missionSelectionData.environments[i / 3].levels[0].objectivesCompleted[i % 3] = true;
+				Missions.environments[i / 3].levels[0].objectivesCompleted[i % 3] = true;
 		}
 
 		static void CashCheat()
 		{
 			Do("click OptionsButton", "click CheatsButton", "call CheatsCanvas ApplyCheat cash", "click CloseCheatsButton");
 		}
-
 
 		static int[] Slots()
 		{
@@ -81,7 +79,7 @@ namespace Tests
 		{
 			StartGame();
 			Do("click StoreTab");
-			Assert.Equal("8,000", Get<Text>("StoreSkinButton2/Label").text);
+			Assert.Equal("8,000", Text("StoreSkinButton2/Label"));
 			Do("click StoreSkinButton2", "wait 0.5");
 			Assert.Equal("Ghost: You need more stars to purchase this skin", Popup());
 			Do("click PopupOKButton", "wait 0.5");
@@ -142,8 +140,8 @@ namespace Tests
 			Do("click GearsTab");
 			Assert.False(Get<Button>("GearsLeftButton").interactable);
 			Assert.False(Find("SkinsPage").activeSelf);
-			Assert.Equal("Weapons", Get<Text>("GearsTitle2").text);
-			Assert.Equal("Skins", Get<Text>("GearsTitle3").text);
+			Assert.Equal("Weapons", Text("GearsTitle2"));
+			Assert.Equal("Skins", Text("GearsTitle3"));
 
 			Do("click GearsRightButton");
 			Assert.True(Find("WeaponsPage").activeSelf && Find("SkinsPage").activeSelf);
@@ -153,8 +151,8 @@ namespace Tests
 			Assert.False(Find("WeaponsPage").activeSelf);
 			Assert.Equal(0f, Find("SkinsPage").transform.localPosition.x);
 			Assert.Equal(0f, Find("GearsTitleBar").transform.localPosition.x);
-			Assert.Equal("Skins", Get<Text>("GearsTitle2").text);
-			Assert.Equal("Weapons", Get<Text>("GearsTitle1").text);
+			Assert.Equal("Skins", Text("GearsTitle2"));
+			Assert.Equal("Weapons", Text("GearsTitle1"));
 			Assert.True(Get<Button>("GearsLeftButton").interactable);
 			Assert.False(Get<Button>("GearsRightButton").interactable);
 
@@ -162,7 +160,7 @@ namespace Tests
 			Assert.False(Find("SkinsPage").activeSelf);
 			Assert.Equal(1920f, Find("SkinsPage").transform.localPosition.x);
 			Assert.Equal(0f, Find("WeaponsPage").transform.localPosition.x);
-			Assert.Equal("Weapons", Get<Text>("GearsTitle2").text);
+			Assert.Equal("Weapons", Text("GearsTitle2"));
 			Assert.False(Get<Button>("GearsLeftButton").interactable);
 			Assert.True(Get<Button>("GearsRightButton").interactable);
 		}

@@ -1,15 +1,11 @@
 using System;
-using System.Globalization;
-using System.IO;
 using System.Reflection;
 using CommandoX;
 using CoverShooter;
 using Example;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Missions = CommandoX.MissionSelectionData;
 
 namespace Tests
 {
@@ -20,20 +16,9 @@ namespace Tests
 	/// </summary>
 	public class LevelTests : GameTest
 	{
-		static Missions Data
+		static MissionSelectionData.EnvironmentData.Level LevelData(int environment, int level)
 		{
-			get { return SavegameManager.Instance.userData.missionSelectionData; }
-		}
-
-		static Missions.EnvironmentData.Level LevelData(int environment, int level)
-		{
-			return Data.environments[environment].levels[level];
-		}
-
-
-		static string Sprite(string name)
-		{
-			return Get<Image>(name).sprite.name;
+			return Missions.environments[environment].levels[level];
 		}
 
 		static string Icons(string prefix)
@@ -45,23 +30,6 @@ namespace Tests
 		{
 			return Find(name).activeInHierarchy;
 		}
-
-		/// <summary>
-		/// Selects the level as the menu does (with objectives done in earlier runs) and loads it.
-		/// </summary>
-		void Play(int environment, int level, params int[] done)
-		{
-			StartGame();
-			Data.activeEnvironment = environment;
-			Data.ActiveEnvironementData.activeLevel = level;
-			foreach (int i in done)
-				LevelData(environment, level).objectivesCompleted[i] = true;
-			Do("load " + LevelData(environment, level).sceneName, "wait 0.1");
-		}
-
-
-
-
 
 		static Vector3 Player
 		{
@@ -87,7 +55,7 @@ namespace Tests
 			StartGame();
 			LevelData(1, 0).objectivesCompleted[1] = true;
 			Do("click RightButton", "click Downtown", "click PlayButton", "wait 1", "click LoadingNextButton", "wait 0.5");
-			Assert.Equal("City1", SceneManager.GetActiveScene().name);
+			Assert.Equal("City1", Scene());
 			Assert.Equal("Kill all enemies|Find the cash box|Finish in 5 minutes",
 				Text("ObjectivePanel/ObjectiveText0") + "|" + Text("ObjectivePanel/ObjectiveText1") + "|" + Text("ObjectivePanel/ObjectiveText2"));
 			Assert.Equal("ObjectiveNormal ObjectiveCompleted ObjectiveNormal", Icons("ObjectivePanel/ObjectiveIcon"));
@@ -170,10 +138,10 @@ namespace Tests
 			Assert.Equal(new[] { true, true, true }, LevelData(1, 0).objectivesCompleted);
 			Assert.Equal(LevelSelectButton.ButtonStatus.Gold, LevelData(1, 0).lockStatus);
 			Assert.Equal(LevelSelectButton.ButtonStatus.Unlocked, LevelData(1, 1).lockStatus);
-			Assert.Equal(1, Data.activeEnvironment);
-			Assert.Equal(1, Data.ActiveEnvironementData.activeLevel);
+			Assert.Equal(1, Missions.activeEnvironment);
+			Assert.Equal(1, Missions.ActiveEnvironementData.activeLevel);
 			// The reward on top of the cash picked up on the way (two enemies' 50 and the box's 100).
-			Assert.Equal(1200f, GameData.Instance.Salary, 0.05);
+			Salary(1200f);
 		}
 
 		/// <summary>
@@ -233,14 +201,14 @@ namespace Tests
 
 			Level first = Level.ActiveLevel;
 			Do("click PauseButton", "click RestartButton", "wait 1", "click LoadingNextButton", "wait 1");
-			Assert.Equal("City1", SceneManager.GetActiveScene().name);
+			Assert.Equal("City1", Scene());
 			Assert.NotSame(first, Level.ActiveLevel);
 			Assert.Equal(1f, Time.timeScale);
 			Do("call Level PassMission", "wait 4", "click NextButton", "wait 1");
-			Assert.Equal("City2", SceneManager.GetActiveScene().name);
+			Assert.Equal("City2", Scene());
 			Assert.Equal(1f, Time.timeScale);
 			Do("click PauseButton", "click MenuButton", "wait 0.5");
-			Assert.Equal("Main", SceneManager.GetActiveScene().name);
+			Assert.Equal("Main", Scene());
 			Assert.Equal(1f, Time.timeScale);
 		}
 
@@ -374,24 +342,24 @@ namespace Tests
 			Do("call Level PassMission");
 			Assert.Equal(new[] { true, false, true }, LevelData(1, 1).objectivesCompleted);
 			Assert.Equal(LevelSelectButton.ButtonStatus.Silver, LevelData(1, 1).lockStatus);
-			Assert.Equal(EnvironmentLock.LockStatus.Unlocked, Data.environments[2].lockStatus);
+			Assert.Equal(EnvironmentLock.LockStatus.Unlocked, Missions.environments[2].lockStatus);
 			Assert.Equal(LevelSelectButton.ButtonStatus.Unlocked, LevelData(2, 0).lockStatus);
-			Assert.Equal(2, Data.activeEnvironment);
-			Assert.Equal(1500f, GameData.Instance.Salary, 0.05);
+			Assert.Equal(2, Missions.activeEnvironment);
+			Salary(1500f);
 
 			// Restart plays Harbor again although the pass selected the next season.
 			Do("wait 4", "click RestartButton", "wait 1");
-			Assert.Equal("City2", SceneManager.GetActiveScene().name);
+			Assert.Equal("City2", Scene());
 			Do("call Level PassMission", "wait 4", "click NextButton", "wait 1");
-			Assert.Equal("Desert1", SceneManager.GetActiveScene().name);
+			Assert.Equal("Desert1", Scene());
 			Do("call Level PassMission");
 			Assert.Equal("MedalBronze", Sprite("Badge"));
 			Assert.Equal(LevelSelectButton.ButtonStatus.Bronze, LevelData(2, 0).lockStatus);
-			Assert.Equal(EnvironmentLock.LockStatus.ComingSoon, Data.environments[3].lockStatus);
+			Assert.Equal(EnvironmentLock.LockStatus.ComingSoon, Missions.environments[3].lockStatus);
 			Assert.Equal(LevelSelectButton.ButtonStatus.Locked, LevelData(3, 0).lockStatus);
-			Assert.Equal(2, Data.activeEnvironment);
-			Assert.Equal(0, Data.ActiveEnvironementData.activeLevel);
-			Assert.Equal(5000f, GameData.Instance.Salary, 0.05);
+			Assert.Equal(2, Missions.activeEnvironment);
+			Assert.Equal(0, Missions.ActiveEnvironementData.activeLevel);
+			Salary(5000f);
 		}
 
 		/// <summary>
@@ -411,7 +379,7 @@ namespace Tests
 			Assert.Equal(new bool[3], LevelData(1, 0).objectivesCompleted);
 			Assert.Equal(LevelSelectButton.ButtonStatus.Unlocked, LevelData(1, 0).lockStatus);
 			Assert.Equal(LevelSelectButton.ButtonStatus.Locked, LevelData(1, 1).lockStatus);
-			Assert.Equal(0, Data.ActiveEnvironementData.activeLevel);
+			Assert.Equal(0, Missions.ActiveEnvironementData.activeLevel);
 			Assert.Equal(0f, GameData.Instance.Salary);
 		}
 	}

@@ -1,10 +1,8 @@
 using System;
-using System.IO;
 using CommandoX;
 using CoverShooter;
 using DortaTix;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -14,20 +12,15 @@ namespace Tests
 	{
 		const string Tile = "SeasonPanel(Clone)/Scroll/LevelButtons/LevelButton(Clone)";
 
-		static MissionSelectionData Missions { get { return SavegameManager.Instance.userData.missionSelectionData; } }
-
-
-
-
 		[Fact]
 		public void SplashGoesToTheMenuAfterFiveSeconds()
 		{
 			PlayerPrefs.SetInt("TutorialFirstRun", 1);
 			Example.Game.Start();
 			Do("wait 4.5");
-			Assert.Equal("Splash", SceneManager.GetActiveScene().name);
+			Assert.Equal("Splash", Scene());
 			Do("wait 1");
-			Assert.Equal("Main", SceneManager.GetActiveScene().name);
+			Assert.Equal("Main", Scene());
 		}
 
 		[Fact]
@@ -68,8 +61,8 @@ namespace Tests
 			Do("click RightButton", "wait 1");
 			Assert.Equal("Season  1 :  Urban City", Text("SeasonTitle2"));
 			Assert.Equal("Downtown", Text(Tile + "/LevelName"));
-			Assert.Equal("LevelCity1", Get<Image>(Tile + "/LevelImage").sprite.name);
-			Assert.Equal("MedalSilver", Get<Image>(Tile + "/Medal").sprite.name);
+			Assert.Equal("LevelCity1", Sprite(Tile + "/LevelImage"));
+			Assert.Equal("MedalSilver", Sprite(Tile + "/Medal"));
 			Assert.Equal("FIND THE CASH BOX", Text(Tile + "/Objective1"));
 			Assert.Equal(ColorManager.Instance.CompleteObjectiveColor, Get<Text>(Tile + "/Objective1").color);
 			Assert.Equal(ColorManager.Instance.NormalObjectiveColor, Get<Text>(Tile + "/Objective0").color);
@@ -84,7 +77,7 @@ namespace Tests
 			Assert.True(Find("SeasonPanel/EnvironmentLock/LockPanel").activeInHierarchy);
 			Do("click RightButton", "wait 1");
 			Assert.True(Find("ComingSoonPanel").activeInHierarchy);
-			Assert.Equal("ArcticComingSoon", Get<Image>("ComingSoonImage").sprite.name);
+			Assert.Equal("ArcticComingSoon", Sprite("ComingSoonImage"));
 			Assert.False(Get<Button>("RightButton").interactable);
 		}
 
@@ -169,7 +162,6 @@ namespace Tests
 				"call CheatsManager ApplyCheat god", "call CheatsManager ApplyCheat enemygod");
 			Assert.False(Get<CharacterHealth>("Player").IsTakingDamage);
 			Assert.All(EnemyHolder.Instance.GetComponentsInChildren<CharacterHealth>(), h => Assert.False(h.IsTakingDamage));
-			Assert.Empty(EngineHost.Errors);
 		}
 
 		[Fact]

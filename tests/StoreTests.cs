@@ -9,9 +9,6 @@ namespace Tests
 {
 	public class StoreTests : GameTest
 	{
-
-
-
 		static PlayerData Player
 		{
 			get { return SavegameManager.Instance.userData.playerData; }
@@ -27,7 +24,7 @@ namespace Tests
 			string[] amounts = { "5,000", "20,000", "60,000" };
 			for (int i = 0; i < 3; i++)
 			{
-				Assert.Equal(images[i], Get<Image>("SalaryBonus" + i + "/BonusImage").sprite.name);
+				Assert.Equal(images[i], Sprite("SalaryBonus" + i + "/BonusImage"));
 				Assert.Equal(amounts[i], Text("SalaryBonus" + i + "/BonusSalary"));
 				Assert.Equal(PurchaseStore.DefaultPriceString, Text("SalaryBonus" + i + "/BonusCost"));
 			}
@@ -61,7 +58,7 @@ namespace Tests
 			Assert.Equal("60,000", Text("MenuBar/SalaryText"));
 			Assert.True(Find("PurchaseDialog").activeInHierarchy);
 			Assert.Equal("Salary Bonus Purchased", Text("PurchaseTitle"));
-			Assert.Equal("CashLarge", Get<Image>("PurchaseCashImage").sprite.name);
+			Assert.Equal("CashLarge", Sprite("PurchaseCashImage"));
 			Assert.Equal("60,000", Text("PurchaseCash"));
 			Assert.Null(Popup());
 		}

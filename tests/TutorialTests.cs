@@ -1,9 +1,6 @@
 using CommandoX;
 using CoverShooter;
-using DortaTix;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -13,7 +10,6 @@ namespace Tests
 	/// </summary>
 	public class TutorialTests : GameTest
 	{
-
 		static readonly string[] ToMovement =
 		{
 			// Path 1, two welcome popups, path 2, HUD, objectives under the mask, the move popup;
@@ -28,31 +24,35 @@ namespace Tests
 			StartGame(firstRun: true);
 			Do(ToMovement);
 			// To the target, then the shooting popup and three targets.
-			Do("hold axis Vertical 1", "wait 2", "release axis Vertical", "wait 1", "click BottomPopupButton", "wait 1");
+			Walk(2f);
+			Do("wait 1", "click BottomPopupButton", "wait 1");
 			Shoot(0.5f, "Horizontal2 -1");
 			Shoot(0.5f, "Horizontal2 1");
 			Shoot(0.5f, "Vertical2 -1");
 			// The gate: its popup, then 3 s in its trigger; the enemy's popup; crouch.
-			Do("wait 1", "click BottomPopupButton", "wait 1.5", "hold axis Vertical 1", "wait 4.5", "release axis Vertical",
-				"wait 4.5", "click BottomPopupButton", "wait 2", "click BottomPopupButton", "wait 0.5", "click CrouchButton", "wait 1");
+			Do("wait 1", "click BottomPopupButton", "wait 1.5");
+			Walk(4.5f);
+			Do("wait 4.5", "click BottomPopupButton", "wait 2", "click BottomPopupButton", "wait 0.5", "click CrouchButton", "wait 1");
 			// Within the enemy's reach: hit at 20 a shot until below half, then no more.
-			Do("hold axis Vertical 1", "wait 2", "release axis Vertical", "wait 2");
+			Walk(2f);
+			Do("wait 2");
 			Assert.Equal(40f, Get<CharacterHealth>("Player").Health);
 			Shoot(1f, "Vertical2 1");
 			// The barrel behind, then the cash box ahead.
 			Do("wait 1", "click BottomPopupButton", "wait 1");
 			Shoot(1f, "Vertical2 -1");
-			Do("wait 1", "click BottomPopupButton", "wait 1", "hold axis Vertical 1", "wait 2", "release axis Vertical");
+			Do("wait 1", "click BottomPopupButton", "wait 1");
+			Walk(2f);
 			Assert.Equal(0, PlayerPrefs.GetInt("TutorialFirstRun"));
 			Do("click BottomPopupButton", "wait 5");
 
 			Assert.Equal(1, PlayerPrefs.GetInt("TutorialFirstRun"));
-			Assert.Equal(new[] { true, true, true }, SavegameManager.Instance.userData.missionSelectionData.environments[0].levels[0].objectivesCompleted);
-			Assert.Equal("MISSION   COMPLETED", Get<Text>("GameoverTitle").text);
+			Assert.Equal(new[] { true, true, true }, Missions.environments[0].levels[0].objectivesCompleted);
+			Assert.Equal("MISSION   COMPLETED", Text("GameoverTitle"));
 			Do("click MenuButton", "wait 3");
 			Restart();
 			Do("wait 3");
-			Assert.Equal("Main", SceneManager.GetActiveScene().name);
+			Assert.Equal("Main", Scene());
 		}
 
 		[Fact]
@@ -66,7 +66,7 @@ namespace Tests
 			Assert.False(Find("BottomPopupText").activeInHierarchy);
 			Do("hold axis Vertical 1", "wait 0.2", "release axis Vertical", "wait 0.5");
 			Assert.True(Find("BottomPopupText").activeInHierarchy);
-			Assert.StartsWith("Next task is target practice.", Get<Text>("BottomPopupMessage").text);
+			Assert.StartsWith("Next task is target practice.", Text("BottomPopupMessage"));
 			// Shot during target practice, the barrel ahead takes no damage.
 			Do("click BottomPopupButton", "wait 1");
 			Shoot(1f, "Vertical2 1");

@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using CommandoX;
 using CoverShooter;
-using DortaTix;
 using Example;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,17 +16,6 @@ namespace Tests
 	public class WorldTests : GameTest
 	{
 		/// <summary>
-		/// Selects the season's first level in the mission data and loads its scene, keyboard input.
-		/// </summary>
-		static string Play(int environment, string scene)
-		{
-			MissionSelectionData data = SavegameManager.Instance.userData.missionSelectionData;
-			data.activeEnvironment = environment;
-			data.ActiveEnvironementData.activeLevel = 0;
-			return Printed("load " + scene, "wait 1", "key K");
-		}
-
-		/// <summary>
 		/// Downtown through the menu, with (ad watched) or without a health pack.
 		/// </summary>
 		static void PlayDowntown(bool healthPack)
@@ -36,9 +23,6 @@ namespace Tests
 			Do("click RightButton", "click Downtown", "click PlayButton", "wait 1",
 				healthPack ? "click LoadingWatchADButton" : "click LoadingNextButton", "wait 4", "key K");
 		}
-
-
-
 
 		static float Health(string name)
 		{
@@ -53,8 +37,8 @@ namespace Tests
 		[Fact]
 		public void StandingInTheDoorTriggerDrainsTheFillThenOpensTheDoorsAndLeavingClosesThem()
 		{
-			StartGame();
-			Play(1, "City1");
+			Play(1, 0);
+			Do("key K");
 			string timer = Printed("hold axis Vertical 1", "wait 8", "release axis Vertical", "wait 1");
 			Assert.Contains("[sound] Play_Timer (DoorTrigger)", timer);
 			Assert.InRange(Fill("DoorFill/Fill"), 0.2f, 0.45f);
@@ -75,8 +59,8 @@ namespace Tests
 		[Fact]
 		public void ADoorWithoutAutoCloseStaysOpenAndAnUnfinishedCountdownStartsAgain()
 		{
-			StartGame();
-			Play(1, "City1");
+			Play(1, 0);
+			Do("key K");
 			Get<DoorTrigger>("DoorTrigger").Set("_autoCloseOnTriggerExit", false);
 			Walk(7.5f);
 			Walk(1f, -1);
@@ -103,7 +87,7 @@ namespace Tests
 			string sound = Printed("hold axis Vertical 1", "wait 6.25", "release axis Vertical");
 			Assert.Contains("[sound] Play_CashBox (Enemy1Cash)", sound);
 			Assert.Equal(salary + 50f, GameData.Instance.Salary, 1);
-			Assert.Equal((salary + 50f).ToString("#,0"), Get<Text>("SalaryText").text);
+			Assert.Equal((salary + 50f).ToString("#,0"), Text("SalaryText"));
 			Text popup = Get<Text>("PopUpText(Clone)");
 			Assert.Equal("Cash: +50", popup.text);
 			Assert.Equal(640f, popup.transform.position.x, 1);
@@ -113,8 +97,8 @@ namespace Tests
 		[Fact]
 		public void AShotBarrelLeavesItsWreckAndHurtsThePlayerByDistance()
 		{
-			StartGame();
-			Play(1, "City1");
+			Play(1, 0);
+			Do("key K");
 			Walk(1.75f);
 			Shoot(0.2f);
 			Assert.Equal(25f, Health("Player"), 1);
@@ -157,7 +141,7 @@ namespace Tests
 			{
 				Environment.SetEnvironmentVariable("ADS_RESULT", results[i]);
 				Do("click HealthPackButton", "wait 0.5");
-				Assert.Equal(messages[i], Get<Text>("PopupContent").text);
+				Assert.Equal(messages[i], Text("PopupContent"));
 				Assert.Equal(30f, Health("Player"));
 				Do("click PopupOKButton");
 			}
@@ -170,8 +154,8 @@ namespace Tests
 		[Fact]
 		public void MusicFollowsTheAlertedEnemiesAndEachEnemyHasAHealthBar()
 		{
-			StartGame();
-			Assert.Contains("State_Stealth", Play(2, "Desert1"));
+			Assert.Contains("State_Stealth", Play(2, 0));
+			Do("key K");
 			Assert.Equal(3, Find("EnemyHealthBars").GetComponentsInChildren<HUDFilledImage>().Length);
 			string music = Printed("hold axis Vertical 1", "wait 10.25", "release axis Vertical");
 			Assert.InRange(music.IndexOf("State_CombatLight"), 0, music.IndexOf("State_CombatHeavy"));
@@ -190,8 +174,8 @@ namespace Tests
 		[Fact]
 		public void TheMapTurnsWithThePlayerShowsLivingEnemiesAndPointsAtTheNextCheckpoint()
 		{
-			StartGame();
-			Play(1, "City1");
+			Play(1, 0);
+			Do("key K");
 			Transform map = Find("MapImage").transform;
 			Func<Transform[]> blips = () => map.GetComponentsInChildren<Transform>().Where(t => t.name == "EnemyBlip(Clone)").ToArray();
 			Assert.Equal(new[] { 120f, 250f }, blips().Select(b => b.localPosition.y));
@@ -220,8 +204,8 @@ namespace Tests
 		[Fact]
 		public void TheLaserSightShowsWhileAimingAndEndsAtWhatItHits()
 		{
-			StartGame();
-			Play(1, "City1");
+			Play(1, 0);
+			Do("key K");
 			LineRenderer laser = Get<LineRenderer>("Lazer");
 			Assert.False(laser.enabled);
 			Do("hold axis Vertical2 1", "wait 0.1");
