@@ -36,13 +36,14 @@ namespace Example
 		/// </summary>
 		public static bool Execute(string line)
 		{
-			string[] words = (line ?? string.Empty).Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0 || words[0].StartsWith("#"))
 				return true;
-			string rest = Rest(line, 1);
+			string command = words[0].ToLowerInvariant();
+			string rest = Rest(line);
 			try
 			{
-				switch (words[0].ToLowerInvariant())
+				switch (command)
 				{
 					case "wait":
 						EngineHost.Run(Number(words, 1), Frame);
@@ -55,7 +56,7 @@ namespace Example
 						return true;
 					case "hold":
 					case "release":
-						return Hold(words, words[0].ToLowerInvariant() == "hold");
+						return Hold(words, command == "hold");
 					case "tap":
 						EngineHost.ClickMouse(new Vector2(Number(words, 1), Number(words, 2)));
 						EngineHost.RunFrame(Frame);
@@ -101,15 +102,14 @@ namespace Example
 			public CommandException(string message) : base(message) { }
 		}
 
-		static string Rest(string line, int skipWords)
+		/// <summary>
+		/// The line after its first word.
+		/// </summary>
+		static string Rest(string line)
 		{
-			string s = (line ?? string.Empty).Trim();
-			for (int i = 0; i < skipWords; i++)
-			{
-				int space = s.IndexOfAny(new char[] { ' ', '\t' });
-				s = space < 0 ? string.Empty : s.Substring(space + 1).TrimStart();
-			}
-			return s;
+			string s = line.Trim();
+			int space = s.IndexOfAny(new char[] { ' ', '\t' });
+			return space < 0 ? string.Empty : s.Substring(space + 1).TrimStart();
 		}
 
 		static string Word(string[] words, int index)
@@ -342,7 +342,7 @@ namespace Example
 			}
 			text.Append("-- scene ").Append(SceneManager.GetActiveScene().name).Append(" --\n");
 			foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>(true))
-				if (t.parent == null && t.gameObject.activeSelf)
+				if (t.parent == null)
 					ShowTree(t, 0, text);
 			return text.ToString();
 		}

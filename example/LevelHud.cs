@@ -46,10 +46,7 @@ namespace Example
 			BottomPopupText bottomPopup = popup.gameObject.AddComponent<BottomPopupText>().Set("_text", Kit.Text(popup.gameObject, "BottomPopupMessage"));
 			Kit.Button(popup.gameObject, "BottomPopupButton", hud.HideBottomPopupText, "Continue");
 
-			GameObject popupText = Kit.Prefab("PopUpText");
-			popupText.AddComponent<PopUpText>();
-			popupText.AddComponent<PoolObject>();
-			Kit.Add<PopUpTextPanel>("PopUpTextPanel", canvas).Set("_mainCamera", w.Camera).Set("_popupTextPool", Pool(popupText, 5));
+			PopUpTexts(canvas, w.Camera);
 
 			Dialog pause = Panel(canvas, "PausePanel", "PAUSED");
 			Kit.Button(pause.gameObject, "ResumeButton", hud.ResumeGame, "Resume");
@@ -114,25 +111,24 @@ namespace Example
 			RectTransform bar = Kit.Rect("HealthBar", panel, 300f, 40f);
 			Image overlay = Kit.Image(panel, "LowHealthOverlay", "LowHealthRed");
 			bar.gameObject.AddComponent<HealthBar>().Set("_healthImageFill", Kit.Image(bar.gameObject, "HealthFill", "HealthBarFill"))
-				.Set("_lowHealthRedOverlay", overlay).Set("_characterHealth", w.PlayerHealth);
+				.Set("_lowHealthRedOverlay", overlay);
 
 			Button crouch = Kit.Button(panel, "CrouchButton");
-			crouch.onClick.AddListener(crouch.gameObject.AddComponent<CommandoX.CrouchButton>().Set("_inputController", w.Input)
+			crouch.onClick.AddListener(crouch.gameObject.AddComponent<CommandoX.CrouchButton>()
 				.Set("_nonSelectedSprite", Kit.Sprite("Crouch")).Set("_selectedSprite", Kit.Sprite("CrouchSelected")).Click);
 			CrouchButton = crouch.transform as RectTransform;
 			Button sprint = Kit.Button(panel, "SprintButton");
-			sprint.onClick.AddListener(sprint.gameObject.AddComponent<SprintButton>().Set("_inputController", w.Input)
+			sprint.onClick.AddListener(sprint.gameObject.AddComponent<SprintButton>()
 				.Set("_nonSelectedSprite", Kit.Sprite("Sprint")).Set("_selectedSprite", Kit.Sprite("SprintSelected")).Click);
 			Button camera = Kit.Button(panel, "CameraButton");
-			camera.onClick.AddListener(camera.gameObject.AddComponent<CameraButton>().Set("_inputController", w.Input).Click);
-			CameraButtons(w, panel);
+			camera.onClick.AddListener(camera.gameObject.AddComponent<CameraButton>().Click);
+			CameraButtons(panel);
 
 			Button pack = Kit.Button(panel, "HealthPackButton");
 			pack.onClick.AddListener(pack.gameObject.AddComponent<HealthPack>()
 				.Set("_emptyPackObject", Kit.Image(pack.gameObject, "HealthPackEmpty", "HealthPackEmpty").gameObject)
 				.Set("_filledPackObject", Kit.Image(pack.gameObject, "HealthPackFilled", "HealthPackFilled").gameObject)
-				.Set("_filledPackGlowObject", Kit.Image(pack.gameObject, "HealthPackGlow", "HealthPackGlow", false).gameObject)
-				.Set("_characterHealth", w.PlayerHealth).ClickButton);
+				.Set("_filledPackGlowObject", Kit.Image(pack.gameObject, "HealthPackGlow", "HealthPackGlow", false).gameObject).ClickButton);
 
 			GameObject movement = Kit.Rect("MovementAxesPanel", panel, 400f, 400f).gameObject;
 			MovementJoystick = Joystick<Virtual_Joystick_L>(movement, "MovementJoystick");
@@ -142,7 +138,7 @@ namespace Example
 			AimAnimation = Kit.Image(aim, "AimJoystickAnimation", "HandDrag", false).gameObject;
 			CrouchAnimation = Kit.Image(panel, "CrouchAnimation", "HandTap", false).gameObject;
 			GameObject blocker = Kit.Image(panel, "RunningHUDRaycastBlocker", null, false).gameObject;
-			w.Input.Set("_mobileController", w.Player.GetComponent<MobileController>()).Set("_movementAxesPanel", movement)
+			w.Input.Set("_movementAxesPanel", movement)
 				.Set("_aimAxesPanel", aim).Set("_runningHUDRaycastBlocker", blocker);
 
 			RectTransform frame = Kit.Rect("Map", panel, 310f, 310f);
@@ -151,24 +147,22 @@ namespace Example
 			frame.gameObject.AddComponent<Map>().Set("_mapImage", mapImage.transform)
 				.Set("_enemyBlipPrefab", Kit.Image(mapImage.gameObject, "EnemyBlip", "EnemyBlip").gameObject)
 				.Set("_playerArrow", Kit.Image(frame.gameObject, "PlayerArrow", "PlayerArrow").transform)
-				.Set("_checkpointBlip", Kit.Image(mapImage.gameObject, "CheckpointPointer", "CheckpointPointer").transform)
-				.Set("_playerTarget", w.PlayerHealth).Set("_enemyTargetsContainer", w.Enemies).Set("_checkpointsContainer", w.Checkpoints);
+				.Set("_checkpointBlip", Kit.Image(mapImage.gameObject, "CheckpointPointer", "CheckpointPointer").transform);
 
 			DoorFill = FilledImage(Kit.Go("DoorFill", panel));
 			MissionFill = FilledImage(Kit.Go("MissionFill", panel));
 			GameObject enemyBar = FilledImage(Kit.Prefab("EnemyHealthBar")).gameObject;
 			enemyBar.AddComponent<PoolObject>();
-			Kit.Add<EnemyHealthBarManager>("EnemyHealthBars", panel).Set("_enemyHealthBarPool", Pool(enemyBar, 5)).Set("_targetCamera", w.Camera);
+			Kit.Add<EnemyHealthBarManager>("EnemyHealthBars", panel).Set("_enemyHealthBarPool", Pool(enemyBar, 5));
 		}
 
 		/// <summary>
 		/// Four buttons for the camera styles (CameraTestButton ids 0..3) and two toggles in a
 		/// group (near: style 0, far: style 2).
 		/// </summary>
-		static void CameraButtons(LevelWorld w, GameObject panel)
+		static void CameraButtons(GameObject panel)
 		{
 			CameraTestButton test = Kit.Add<CameraTestButton>("CameraTestButtons", panel);
-			test.cameraManager = w.CameraManager;
 			string[] names = { "CameraDefaultButton", "CameraFollowButton", "CameraFollow2Button", "CameraTopDownButton" };
 			for (int i = 0; i < names.Length; i++)
 			{
@@ -177,7 +171,6 @@ namespace Example
 			}
 
 			CameraToggleGroup toggles = Kit.Add<CameraToggleGroup>("CameraToggles", panel);
-			toggles.cameraManager = w.CameraManager;
 			ToggleGroup group = toggles.gameObject.AddComponent<ToggleGroup>();
 			Toggle near = Kit.Toggle(toggles.gameObject, "CameraToggleNear", null, "Near");
 			Toggle far = Kit.Toggle(toggles.gameObject, "CameraToggleFar", null, "Far");
@@ -259,6 +252,17 @@ namespace Example
 		{
 			go.AddComponent<Image>().sprite = Kit.Sprite("BarBackground");
 			return go.AddComponent<HUDFilledImage>().Set("_fillImage", Kit.Image(go, "Fill", "BarFill"));
+		}
+
+		/// <summary>
+		/// The popup texts' panel over camera's view, with a pool of 5 texts.
+		/// </summary>
+		internal static void PopUpTexts(GameObject canvas, Camera camera)
+		{
+			GameObject popupText = Kit.Prefab("PopUpText");
+			popupText.AddComponent<PopUpText>();
+			popupText.AddComponent<PoolObject>();
+			Kit.Add<PopUpTextPanel>("PopUpTextPanel", canvas).Set("_mainCamera", camera).Set("_popupTextPool", Pool(popupText, 5));
 		}
 
 		static Pool Pool(GameObject prefab, int size)

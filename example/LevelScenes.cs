@@ -129,7 +129,6 @@ namespace Example
 			w.Level = Kit.Add<Level>("Level");
 			GameManager gameManager = Kit.Add<GameManager>("GameManager");
 			Player(w);
-			w.Level.Set("_playerHealth", w.PlayerHealth);
 			gameManager.Set("_playerHealth", w.PlayerHealth);
 
 			// The camera rests behind and above the player, looking ahead (+Z).
@@ -139,21 +138,21 @@ namespace Example
 			w.Camera.transform.position = new Vector3(0f, 8.3f, -6.7f);
 			w.Camera.transform.forward = new Vector3(0f, 2f, 1f) - w.Camera.transform.position;
 			CameraController cameraController = w.Camera.gameObject.AddComponent<CameraController>();
-			w.CameraManager = Kit.Add<CameraManager>("CameraManager");
+			CameraManager cameraManager = Kit.Add<CameraManager>("CameraManager");
 			w.Input = Kit.Add<InputController>("InputController");
 
-			w.Checkpoints = Kit.Go("Checkpoints").transform;
+			Transform checkpoints = Kit.Go("Checkpoints").transform;
 			for (int i = 0; i < layout.Checkpoints.Length; i++)
-				Kit.Go("Checkpoint" + (i + 1), w.Checkpoints).transform.position = new Vector3(0f, 0f, layout.Checkpoints[i]);
+				Kit.Go("Checkpoint" + (i + 1), checkpoints).transform.position = new Vector3(0f, 0f, layout.Checkpoints[i]);
 
 			GameObject markers = Kit.Go("MinimapMarkers");
 			markers.transform.position = new Vector3(0f, 50f, 0f);
 			Marker("PlayerMarker", markers, w.Player, w.PlayerHealth, false);
 
-			w.Enemies = Kit.Add<EnemyHolder>("EnemyHolder").transform;
+			Transform enemies = Kit.Add<EnemyHolder>("EnemyHolder").transform;
 			for (int i = 0; i < layout.Enemies.Length; i++)
 			{
-				CharacterHealth enemy = Enemy("Enemy" + (i + 1), w.Enemies.gameObject, layout.Enemies[i], 50f);
+				CharacterHealth enemy = Enemy("Enemy" + (i + 1), enemies.gameObject, layout.Enemies[i], 50f);
 				w.EnemyHealth.Add(enemy);
 				Marker("Enemy" + (i + 1) + "Marker", markers, enemy.gameObject, enemy, true);
 			}
@@ -165,8 +164,7 @@ namespace Example
 			GameObject explosion = Kit.Prefab("Explosion");
 			for (int i = 0; i < layout.Barrels.Length; i++)
 				w.Barrels.Add(Barrel(i == 0 ? "Barrel" : "Barrel" + (i + 1), layout.Barrels[i], barrelWreck, explosion));
-			Kit.Add<MissionFilledImageManager>("MissionFilledImageManager")
-				.Set("_hUDFilledImage", w.Hud.MissionFill).Set("_targetCamera", w.Camera);
+			Kit.Add<MissionFilledImageManager>("MissionFilledImageManager").Set("_hUDFilledImage", w.Hud.MissionFill);
 
 			MenuScenes.DialogCanvas();
 
@@ -179,10 +177,10 @@ namespace Example
 			MapCapture mapCapture = capture.gameObject.AddComponent<MapCapture>();
 			mapCapture.captureKeyCode = KeyCode.M;
 
-			installer.Set("_cameraController", cameraController).Set("_cameraManager", w.CameraManager)
+			installer.Set("_cameraController", cameraController).Set("_cameraManager", cameraManager)
 				.Set("_inputController", w.Input).Set("_playerController", w.Player.GetComponent<MobileController>())
 				.Set("_playerHealth", w.PlayerHealth).Set("_camera", w.Camera)
-				.Set("_enemiesContainer", w.Enemies).Set("_checkpointsContainer", w.Checkpoints);
+				.Set("_enemiesContainer", enemies).Set("_checkpointsContainer", checkpoints);
 			return w;
 		}
 
@@ -340,7 +338,7 @@ namespace Example
 
 			w.Door = Trigger<DoorTrigger>("DoorTrigger", gate, new Vector3(0f, 1f, z - 4.5f), new Vector3(8f, 4f, 7f))
 				.Set("_doors", new Door[] { sliding, rotating }).Set("_doorOpenTime", 3f).Set("_autoCloseOnTriggerExit", autoClose);
-			Kit.Add<DoorsManager>("DoorsManager").Set("_hUDFilledImage", w.Hud.DoorFill).Set("_targetCamera", w.Camera);
+			Kit.Add<DoorsManager>("DoorsManager").Set("_hUDFilledImage", w.Hud.DoorFill);
 		}
 
 		#endregion
@@ -374,10 +372,7 @@ namespace Example
 		public CharacterHealth PlayerHealth;
 		public Gun[] Guns;
 		public Camera Camera;
-		public CameraManager CameraManager;
 		public InputController Input;
-		public Transform Checkpoints;
-		public Transform Enemies;
 		public List<CharacterHealth> EnemyHealth = new List<CharacterHealth>();
 		public DoorTrigger Door;
 		public CashTrigger CashBox;

@@ -84,7 +84,7 @@ namespace Example
 			enemy.gameObject.AddComponent<EnemyFire>().Target = w.Player.transform;
 			Kit.Go("Tutorial").AddComponent<TutorialAssistant>().Set("playerHealth", w.PlayerHealth)
 				.Set("movementJoystick", w.Hud.MovementJoystick).Set("aimJoystick", w.Hud.AimJoystick)
-				.Set("missionObjectives", missionObjectives).Set("cameraManager", w.CameraManager).Set("inputController", w.Input)
+				.Set("missionObjectives", missionObjectives)
 				.Set("camTargets", new Transform[] { moveTarget, range.transform, gate })
 				.Set("maskTargets", new ReverseMaskTarget[]
 				{

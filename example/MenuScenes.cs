@@ -170,16 +170,9 @@ namespace Example
 			GameObject cameraObject = Kit.Go("Main Camera");
 			cameraObject.tag = "MainCamera";
 			Camera camera = cameraObject.AddComponent<Camera>();
-
-			GameObject popupPrefab = Kit.Prefab("PopUpText");
-			popupPrefab.AddComponent<Text>();
-			popupPrefab.AddComponent<PopUpText>();
-			popupPrefab.AddComponent<PoolObject>();
-			Pool pool = new Pool().Set("_maxPoolObjects", 5).Set("_poolObjectPrefab", popupPrefab);
-
 			GameObject canvas = Kit.Go("PopUpCanvas");
 			canvas.AddComponent<Canvas>();
-			Kit.Add<PopUpTextPanel>("PopUpTextPanel", canvas).Set("_mainCamera", camera).Set("_popupTextPool", pool);
+			LevelHud.PopUpTexts(canvas, camera);
 			Kit.Add<global::Test>("ClickTest");
 		}
 

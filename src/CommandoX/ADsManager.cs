@@ -19,11 +19,7 @@ namespace CommandoX
 		public void ShowRewardedVideo(Action<ADShowResult> callback)
 		{
 			ShowOptions options = new ShowOptions();
-			options.resultCallback = (ShowResult result) =>
-			{
-				if (callback != null)
-					callback(ToADShowResult(result));
-			};
+			options.resultCallback = (ShowResult result) => callback(ToADShowResult(result));
 			Advertisement.Show(_rewardedVideoPlacementId, options);
 		}
 

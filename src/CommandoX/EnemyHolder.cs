@@ -48,13 +48,15 @@ namespace CommandoX
         {
             for (int i = 0; i < _healthBars.Length; i++)
             {
+                if (!_healthBars[i])
+                    continue;
                 // A dead enemy's bar is disabled, which returns it to the pool.
-                if (_healthBars[i] && _enemyHealth[i]._isDead)
+                if (_enemyHealth[i]._isDead)
                 {
                     _healthBars[i].gameObject.SetActive(false);
                     _healthBars[i] = null;
                 }
-                else if (_healthBars[i])
+                else
                     _healthBars[i].SetFillAmount(_enemyHealth[i].Health / _enemyHealth[i].MaxHealth);
             }
 

@@ -11,7 +11,7 @@ namespace DortaTix
 	{
 		public void ApplyCheat(string code)
 		{
-			switch ((code ?? string.Empty).Trim().ToLowerInvariant())
+			switch (code.Trim().ToLowerInvariant())
 			{
 				case "cash":
 					Cheats.AddCurrency();

@@ -19,8 +19,6 @@ namespace DortaTix
 		/// </summary>
 		public float GetDistanceBasedExplosionDamge(float damage, float distance)
 		{
-			if (_explosionDamageRange <= 0f)
-				return 0f;
 			return damage * Mathf.Clamp01(1f - distance / _explosionDamageRange);
 		}
 	}
