@@ -21,23 +21,11 @@ namespace UnityEngine
 		static readonly object Skip = new object();
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-		internal static Object Clone(Object original, Transform parent, bool worldPositionStays, bool hasPose, Vector3 position, Quaternion rotation)
+		/// <summary>The scripts clone GameObjects and components (their whole object).</summary>
+		internal static Object Clone(Object original, Transform parent, bool hasPose, Vector3 position, Quaternion rotation)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-
-			if (original is ScriptableObject)
-			{
-				ScriptableObject so = (ScriptableObject)RuntimeHelpers.GetUninitializedObject(original.GetType());
-				original.GetType().GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(so, null);
-				map[original] = so;
-				CopyFields(original, so, map, 0);
-				so.name = original.name + "(Clone)";
-				EngineHost.Call(so, "Awake");
-				EngineHost.Call(so, "OnEnable");
-				return so;
-			}
-
 			GameObject srcGo = original as GameObject ?? ((Component)original).go;
 			Transform src = srcGo.transform;
 			List<Component> created = new List<Component>();
@@ -53,13 +41,12 @@ namespace UnityEngine
 				t.position = position;
 				t.rotation = rotation;
 			}
-			else if (parent != null && !worldPositionStays) t.SetParent(parent, false, false); // keeps the original's local pose
+			else if (parent != null) t.SetParent(parent, false, false); // keeps the original's local pose
 			else
 			{
 				t.localPosition = src.position;
 				t.localRotation = src.rotation;
 				t.localScale = src.lossyScale;
-				t.SetParent(parent, true, false);
 			}
 			foreach (Component c in created) EngineHost.Added(c, false);
 			EngineHost.RefreshTree(root); // wakes the clone (Awake, OnEnable) if it is active in hierarchy
@@ -117,14 +104,13 @@ namespace UnityEngine
 				return map.TryGetValue(o, out mapped) ? mapped : o;
 			}
 			Type t = v.GetType();
-			if (t.IsPrimitive || t.IsEnum || v is string || v is decimal) return v;
+			if (t.IsPrimitive || t.IsEnum || v is string) return v;
 			Delegate d = v as Delegate;
 			if (d != null) return RemapDelegate(d, map);
 			if (depth >= MaxDepth) return Skip;
 			if (t.IsArray)
 			{
 				Array a = (Array)v;
-				if (a.Rank != 1) return Skip;
 				Array copy = Array.CreateInstance(t.GetElementType(), a.Length);
 				for (int i = 0; i < a.Length; i++)
 				{
@@ -176,15 +162,14 @@ namespace UnityEngine
 			return ctor != null ? ctor.Invoke(null) : RuntimeHelpers.GetUninitializedObject(t);
 		}
 
-		/// <summary>Public or [SerializeField] instance fields, not [NonSerialized] or readonly, from the
-		/// type up to (not including) the engine's own base classes.</summary>
+		/// <summary>Public or [SerializeField] instance fields, not [NonSerialized] or readonly, of the type
+		/// and its base classes (the engine's own base classes have none).</summary>
 		static FieldInfo[] SerializedFields(Type type)
 		{
 			FieldInfo[] fields;
 			if (fieldCache.TryGetValue(type, out fields)) return fields;
 			List<FieldInfo> list = new List<FieldInfo>();
-			for (Type t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(Component)
-				&& t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
+			for (Type t = type; t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly) list.Add(f);
 			return fieldCache[type] = list.ToArray();

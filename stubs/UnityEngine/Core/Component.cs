@@ -11,7 +11,7 @@ namespace UnityEngine
 		internal long serial;
 
 		public GameObject gameObject { get { return go; } }
-		public Transform transform { get { return (object)go != null ? go.transform : null; } }
+		public Transform transform { get { return go.transform; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
@@ -47,11 +47,6 @@ namespace UnityEngine
 		/// <summary>Runs the routine to its first yield at once; refused on an inactive object.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			if (routine == null)
-			{
-				Debug.LogError("StartCoroutine: routine is null (" + name + ")");
-				return null;
-			}
 			if (destroyed || !go.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
@@ -60,13 +55,7 @@ namespace UnityEngine
 			return EngineHost.StartRoutine(this, routine);
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null && ReferenceEquals(routine.owner, this)) EngineHost.StopRoutine(routine); }
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in EngineHost.coroutines.ToArray())
-				if (ReferenceEquals(c.owner, this) && c.routine == routine) EngineHost.StopRoutine(c);
-		}
+		public void StopCoroutine(Coroutine routine) { routine.done = true; }
 
 		public void StopAllCoroutines() { EngineHost.StopRoutines(this); }
 	}

@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal bool done;
 		internal object waitFor;   // what the routine yielded last
-		internal double waitUntil; // for WaitForSeconds, on the scaled clock
+		internal double waitUntil; // for WaitForSeconds on the scaled clock, WaitForSecondsRealtime on the unscaled
 		internal int frame;        // the frame it last ran in: it resumes in a later one
 
 		internal Coroutine() { }
@@ -25,33 +25,10 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public virtual void Reset() { }
-	}
-
 	/// <summary>Waits this many seconds of unscaled time (still runs when timeScale is 0).</summary>
-	public class WaitForSecondsRealtime : CustomYieldInstruction
+	public sealed class WaitForSecondsRealtime : YieldInstruction
 	{
-		double until = -1;
-		public float waitTime { get; set; }
-
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (until < 0) until = Time.unscaled + waitTime;
-				if (Time.unscaled + 1e-6 < until) return true;
-				until = -1;
-				return false;
-			}
-		}
-
-		public override void Reset() { until = -1; }
+		internal float seconds;
+		public WaitForSecondsRealtime(float time) { seconds = time; }
 	}
 }

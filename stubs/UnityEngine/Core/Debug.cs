@@ -8,17 +8,14 @@ namespace UnityEngine
 		static string Text(object message) { return message != null ? message.ToString() : "Null"; }
 
 		public static void Log(object message) { Console.WriteLine(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 
 		public static void LogError(object message)
 		{
-			EngineHost.Errors.Add(Text(message));
-			Console.WriteLine("Error: " + Text(message));
+			string text = Text(message);
+			EngineHost.Errors.Add(text);
+			Console.WriteLine("Error: " + text);
 		}
-
-		public static void LogError(object message, Object context) { LogError(message); }
 
 		public static void LogException(Exception exception)
 		{

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -21,14 +20,13 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static List<MonoBehaviour> ordered; // behaviours by execution order; rebuilt when null
 		static readonly List<Object> pendingDestroy = new List<Object>();
 		static readonly List<AsyncOperation> pendingLoads = new List<AsyncOperation>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		static SceneData activeScene, ddolScene, buildScene;
-		static int building;
-		static List<MonoBehaviour> buildNew;
+		static List<MonoBehaviour> buildNew; // while a scene builder runs: its new scripts, woken after it
 		static long serialCounter;
 		static double fixedLeft;
 
@@ -67,9 +65,6 @@ namespace UnityEngine
 			pendingDestroy.Clear();
 			pendingLoads.Clear();
 			builders.Clear();
-			building = 0;
-			buildNew = null;
-			buildScene = null;
 			fixedLeft = 0;
 			ResetScenes();
 			Time.Reset();
@@ -90,7 +85,7 @@ namespace UnityEngine
 			RunStarts();
 			float step = Time.fixedDeltaTime;
 			fixedLeft += Time.delta;
-			while (step > 0f && fixedLeft + 1e-6 >= step)
+			while (fixedLeft + 1e-6 >= step)
 			{
 				fixedLeft -= step;
 				Time.fixedClock += step;
@@ -137,16 +132,12 @@ namespace UnityEngine
 		// ================= components and life cycle =================
 
 		/// <summary>Creates a component of the type through its parameterless constructor (field
-		/// initialisers run), already attached to go but not yet registered.</summary>
+		/// initialisers run), attached to go but not yet registered.</summary>
 		internal static Component NewComponent(GameObject go, Type type)
 		{
-			ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (ctor == null || type.IsAbstract) throw new ArgumentException("Cannot add a component of type " + type);
-			Component c = (Component)RuntimeHelpers.GetUninitializedObject(type);
+			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = go;
 			c.serial = ++serialCounter;
-			try { ctor.Invoke(c, null); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			return c;
 		}
 
@@ -157,7 +148,7 @@ namespace UnityEngine
 			if (mb == null) return;
 			behaviours.Add(mb);
 			ordered = null;
-			if (building > 0) buildNew.Add(mb);
+			if (buildNew != null) buildNew.Add(mb);
 			else if (wake) Refresh(mb);
 		}
 
@@ -165,7 +156,7 @@ namespace UnityEngine
 		/// hierarchy, then OnEnable/OnDisable as active-and-enabled changes; stops its coroutines when inactive.</summary>
 		internal static void Refresh(MonoBehaviour mb)
 		{
-			if (building > 0 || mb.destroyed || mb.go.destroyed) return;
+			if (buildNew != null || mb.destroyed) return;
 			bool active = mb.go.activeInHierarchy;
 			if (!mb.awoken)
 			{
@@ -174,7 +165,7 @@ namespace UnityEngine
 				Call(mb, "Awake");
 				active = mb.go.activeInHierarchy;
 			}
-			bool want = active && mb.m_Enabled && !mb.destroyed;
+			bool want = active && mb.m_Enabled;
 			if (want && !mb.onEnabled)
 			{
 				mb.onEnabled = true;
@@ -190,7 +181,7 @@ namespace UnityEngine
 
 		internal static void RefreshTree(GameObject go)
 		{
-			if (building > 0 || go.destroyed) return;
+			if (buildNew != null || go.destroyed) return;
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
@@ -295,7 +286,7 @@ namespace UnityEngine
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || mb.destroyed) continue;
+				if (mb == null) continue; // a destroyed script compares as null
 				if (CallWith(mb, method, value)) received++;
 			}
 			return received;
@@ -324,8 +315,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopRoutine(Coroutine c) { c.done = true; }
-
 		internal static void StopRoutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in coroutines)
@@ -352,7 +341,7 @@ namespace UnityEngine
 			object y = c.routine.Current;
 			c.waitFor = y;
 			if (y is WaitForSeconds) c.waitUntil = Time.scaled + ((WaitForSeconds)y).seconds;
-			else if (y is CustomYieldInstruction) { if (!((CustomYieldInstruction)y).keepWaiting) c.waitFor = null; }
+			else if (y is WaitForSecondsRealtime) c.waitUntil = Time.unscaled + ((WaitForSecondsRealtime)y).seconds;
 			else if (y is IEnumerator) c.waitFor = StartRoutine(c.owner, (IEnumerator)y);
 		}
 
@@ -361,28 +350,26 @@ namespace UnityEngine
 			if (c.frame >= Time.frameCount) return false; // never twice in one frame
 			object y = c.waitFor;
 			if (y is WaitForSeconds) return Time.scaled + 1e-6 >= c.waitUntil;
+			if (y is WaitForSecondsRealtime) return Time.unscaled + 1e-6 >= c.waitUntil;
 			if (y is Coroutine) return ((Coroutine)y).done;
-			if (y is CustomYieldInstruction) return !((CustomYieldInstruction)y).keepWaiting;
-			if (y is AsyncOperation) return ((AsyncOperation)y).isDone;
 			return true; // null or anything else: the next frame
 		}
 
 		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
+			{
+				// A routine whose script has gone (even one started in OnDisable or OnDestroy) ends with it.
+				if (!c.owner) c.done = true;
 				if (!c.done && Ready(c)) Step(c);
+			}
 			coroutines.RemoveAll(c => c.done);
 		}
 
 		// ================= destruction =================
 
-		internal static void QueueDestroy(Object obj)
-		{
-			if (!obj) return;
-			foreach (Object o in pendingDestroy)
-				if (ReferenceEquals(o, obj)) return;
-			pendingDestroy.Add(obj);
-		}
+		/// <summary>A null, destroyed or repeated entry is passed over when the queue is processed.</summary>
+		internal static void QueueDestroy(Object obj) { pendingDestroy.Add(obj); }
 
 		static void ProcessDestroys()
 		{
@@ -395,34 +382,31 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void DestroyNow(Object obj)
+		/// <summary>A GameObject with its children, or a single component (the scripts destroy nothing else).</summary>
+		static void DestroyNow(Object obj)
 		{
 			GameObject go = obj as GameObject;
-			Component comp = obj as Component;
-			if (go != null) DestroyObject(go);
-			else if (comp is Transform) Debug.LogError("Can't destroy the Transform of '" + comp.name + "'; destroy its GameObject instead.");
-			else if (comp != null)
+			if (go != null)
 			{
-				MonoBehaviour mb = comp as MonoBehaviour;
-				if (mb != null)
-				{
-					if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
-					StopRoutines(mb);
-					if (mb.awoken) Call(mb, "OnDestroy");
-					behaviours.Remove(mb);
-					ordered = null;
-				}
-				comp.go.components.Remove(comp);
-				comp.destroyed = true;
+				DestroyObject(go);
+				return;
 			}
-			else
+			Component comp = (Component)obj;
+			MonoBehaviour mb = comp as MonoBehaviour;
+			if (mb != null)
 			{
-				Call(obj, "OnDestroy");
-				obj.destroyed = true;
+				if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
+				StopRoutines(mb);
+				if (mb.awoken) Call(mb, "OnDestroy");
+				behaviours.Remove(mb);
+				ordered = null;
 			}
+			comp.go.components.Remove(comp);
+			comp.destroyed = true;
 		}
 
-		/// <summary>OnDisable then OnDestroy for the scripts of the object and its children, then all are gone.</summary>
+		/// <summary>OnDisable (and its coroutines stopped) then OnDestroy for the scripts of the object and its
+		/// children, then all are gone.</summary>
 		static void DestroyObject(GameObject go)
 		{
 			List<GameObject> all = new List<GameObject>();
@@ -439,7 +423,7 @@ namespace UnityEngine
 				foreach (Component c in g.components.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.awoken && !mb.destroyed) Call(mb, "OnDestroy");
+					if (mb != null && mb.awoken) Call(mb, "OnDestroy");
 				}
 			// Taken from its parent while it still compares as itself (a destroyed object equals null).
 			Transform parent = go.transform.parentT;
@@ -447,12 +431,7 @@ namespace UnityEngine
 			foreach (GameObject g in all)
 			{
 				g.destroyed = true;
-				foreach (Component c in g.components)
-				{
-					c.destroyed = true;
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null) StopRoutines(mb);
-				}
+				foreach (Component c in g.components) c.destroyed = true;
 			}
 			objects.RemoveAll(o => o.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
@@ -477,23 +456,13 @@ namespace UnityEngine
 			ddolScene = new SceneData("DontDestroyOnLoad");
 		}
 
-		internal static void KeepOnLoad(Object target)
-		{
-			GameObject go = target as GameObject;
-			if (go == null && target is Component) go = ((Component)target).go;
-			if (go == null || go.destroyed) return;
-			if (go.transform.parentT != null)
-			{
-				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
-				return;
-			}
-			go.sceneData = ddolScene;
-		}
+		/// <summary>The scripts keep root objects only.</summary>
+		internal static void KeepOnLoad(GameObject go) { go.sceneData = ddolScene; }
 
 		/// <summary>Queues a load for the end of a frame; a synchronous one loads at the end of this frame.</summary>
 		internal static AsyncOperation QueueLoad(string name, LoadSceneMode mode, bool async)
 		{
-			if (name == null || !builders.ContainsKey(name))
+			if (!builders.ContainsKey(name))
 			{
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered (EngineHost.RegisterScene).");
 				return null;
@@ -534,14 +503,12 @@ namespace UnityEngine
 				activeScene = scene;
 			}
 			List<MonoBehaviour> created = new List<MonoBehaviour>();
-			building++;
 			buildScene = scene;
 			buildNew = created;
 			try { builders[name](); }
 			catch (Exception e) { Debug.LogException(e); }
 			finally
 			{
-				building--;
 				buildScene = null;
 				buildNew = null;
 			}

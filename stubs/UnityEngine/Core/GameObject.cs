@@ -13,15 +13,12 @@ namespace UnityEngine
 		internal SceneData sceneData; // meaningful on root objects; children belong to their root's scene
 		string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			sceneData = EngineHost.CurrentScene;
-			this.components.Add(EngineHost.NewComponent(this, typeof(Transform)));
+			components.Add(EngineHost.NewComponent(this, typeof(Transform)));
 			EngineHost.objects.Add(this);
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
@@ -56,17 +53,13 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		/// <summary>Adds [RequireComponent] types first; wakes the component at once if the object is active.</summary>
+		/// <summary>Adds [RequireComponent] types first (a Collider as a BoxCollider); wakes the component at
+		/// once if the object is active.</summary>
 		public Component AddComponent(Type type)
 		{
 			if (typeof(Transform).IsAssignableFrom(type)) return transform.ReplaceWith(type);
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-				{
-					if (req == null || GetComponent(req) != null) continue;
-					Type concrete = req.IsAbstract && req.IsAssignableFrom(typeof(BoxCollider)) ? typeof(BoxCollider) : req;
-					if (!concrete.IsAbstract) AddComponent(concrete);
-				}
+				if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0 == typeof(Collider) ? typeof(BoxCollider) : rc.m_Type0);
 			Component c = EngineHost.NewComponent(this, type);
 			components.Add(c);
 			EngineHost.Added(c, true);
@@ -155,7 +148,7 @@ namespace UnityEngine
 		{
 			List<GameObject> result = new List<GameObject>();
 			foreach (GameObject go in EngineHost.objects)
-				if (!go.destroyed && go.m_Tag == tag && go.activeInHierarchy) result.Add(go);
+				if (go.m_Tag == tag && go.activeInHierarchy) result.Add(go);
 			return result.ToArray();
 		}
 	}

@@ -1,5 +1,4 @@
 // Stand-in for the game engine's Object base class: names, destroyed-compares-as-null, Instantiate, Destroy, Find.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,8 +11,8 @@ namespace UnityEngine
 		/// <summary>A component's name is its GameObject's name.</summary>
 		public string name
 		{
-			get { Component c = this as Component; return c != null && (object)c.go != null ? c.go.name : m_Name; }
-			set { Component c = this as Component; if (c != null && (object)c.go != null) c.go.name = value; else m_Name = value; }
+			get { Component c = this as Component; return c != null ? c.go.name : m_Name; }
+			set { Component c = this as Component; if (c != null) c.go.name = value; else m_Name = value; }
 		}
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
@@ -42,27 +41,15 @@ namespace UnityEngine
 		/// <summary>Destroyed at the end of the frame (a GameObject with its children and components).</summary>
 		public static void Destroy(Object obj) { EngineHost.QueueDestroy(obj); }
 
-		public static void DontDestroyOnLoad(Object target) { EngineHost.KeepOnLoad(target); }
+		public static void DontDestroyOnLoad(Object target) { EngineHost.KeepOnLoad((GameObject)target); }
 
 		// ---- cloning ----
 
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, true, false, default(Vector3), default(Quaternion)); }
-		public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Clone(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, rotation, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Clone(original, parent, true, true, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+		public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
+		/// <summary>Under a parent the clone keeps the original's local pose; without one, its world pose.</summary>
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false, default(Vector3), default(Quaternion)); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Instantiate(original, position, rotation, null); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, true, position, rotation); }
 
 		// ---- finding (objects of loaded scenes, active ones unless asked) ----
 
@@ -76,21 +63,13 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
 		{
-			Object[] found = FindObjectsOfType(typeof(T), includeInactive);
-			T[] result = new T[found.Length];
-			Array.Copy(found, result, found.Length);
-			return result;
-		}
-
-		public static Object[] FindObjectsOfType(Type type, bool includeInactive)
-		{
-			List<Object> result = new List<Object>();
-			foreach (GameObject go in EngineHost.objects.ToArray())
+			List<T> result = new List<T>();
+			foreach (GameObject go in EngineHost.objects)
 			{
-				if (go.destroyed || (!includeInactive && !go.activeInHierarchy)) continue;
-				if (type.IsInstanceOfType(go)) result.Add(go);
+				if (!includeInactive && !go.activeInHierarchy) continue;
+				if (go is T) result.Add((T)(Object)go);
 				foreach (Component c in go.components)
-					if (type.IsInstanceOfType(c)) result.Add(c);
+					if (c is T) result.Add((T)(Object)c);
 			}
 			return result.ToArray();
 		}

@@ -36,8 +36,7 @@ namespace UnityEngine.SceneManagement
 		internal readonly SceneData data;
 		internal Scene(SceneData data) { this.data = data; }
 
-		public string name { get { return data != null ? data.name : null; } }
-		public bool IsValid() { return data != null; }
+		public string name { get { return data.name; } }
 
 		public static bool operator ==(Scene a, Scene b) { return a.data == b.data; }
 		public static bool operator !=(Scene a, Scene b) { return a.data != b.data; }

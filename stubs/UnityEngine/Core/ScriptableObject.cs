@@ -5,12 +5,10 @@ namespace UnityEngine
 {
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-
 		/// <summary>A new instance (field initialisers run), then its Awake and OnEnable if it has them.</summary>
-		public static ScriptableObject CreateInstance(Type type)
+		public static T CreateInstance<T>() where T : ScriptableObject
 		{
-			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+			T so = (T)Activator.CreateInstance(typeof(T), true);
 			so.name = "";
 			EngineHost.Call(so, "Awake");
 			EngineHost.Call(so, "OnEnable");

@@ -6,31 +6,22 @@ namespace UnityEngine
 		internal static double scaled, unscaled, fixedClock;
 		internal static float delta, unscaledDelta;
 		internal static bool inFixedStep;
-		static float m_TimeScale = 1f;
 
 		/// <summary>Scaled seconds since start (the fixed clock inside FixedUpdate).</summary>
 		public static float time { get { return (float)(inFixedStep ? fixedClock : scaled); } }
 		/// <summary>Scaled length of this frame (fixedDeltaTime inside FixedUpdate).</summary>
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : delta; } }
 		public static float unscaledDeltaTime { get { return unscaledDelta; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime { get { return 0.02f; } }
 		internal static int frameCount;
 
-		public static float timeScale
-		{
-			get { return m_TimeScale; }
-			set
-			{
-				if (value < 0f) { Debug.LogError("Time.timeScale must be positive or zero"); value = 0f; }
-				m_TimeScale = value;
-			}
-		}
+		public static float timeScale { get; set; } = 1f;
 
 		internal static void Advance(float seconds)
 		{
 			frameCount++;
 			unscaledDelta = seconds;
-			delta = seconds * m_TimeScale;
+			delta = seconds * timeScale;
 			unscaled += seconds;
 			scaled += delta;
 		}
@@ -40,8 +31,7 @@ namespace UnityEngine
 			scaled = unscaled = fixedClock = 0;
 			delta = unscaledDelta = 0f;
 			inFixedStep = false;
-			m_TimeScale = 1f;
-			fixedDeltaTime = 0.02f;
+			timeScale = 1f;
 			frameCount = 0;
 		}
 	}

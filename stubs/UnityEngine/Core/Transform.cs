@@ -102,9 +102,6 @@ namespace UnityEngine
 
 		internal void SetParent(Transform p, bool worldPositionStays, bool refresh)
 		{
-			if (!p) p = null;
-			for (Transform t = p; t != null; t = t.parentT)
-				if (t == this) { Debug.LogError("SetParent: a transform cannot be its own ancestor"); return; }
 			Vector3 wp = position, ws = lossyScale;
 			Quaternion wr = rotation;
 			GameObject oldRoot = root.go;
@@ -144,7 +141,6 @@ namespace UnityEngine
 		/// <summary>AddComponent of a Transform type: a plain Transform becomes a RectTransform in place.</summary>
 		internal Transform ReplaceWith(Type type)
 		{
-			if (type.IsInstanceOfType(this)) return this;
 			Transform t = (Transform)EngineHost.NewComponent(go, type);
 			t.CopyPose(this);
 			t.parentT = parentT;
