@@ -51,14 +51,10 @@ namespace CoverShooter
         void Update()
         {
             CharacterMotor motor = GetComponent<CharacterMotor>();
-            CharacterHealth health = GetComponent<CharacterHealth>();
-            bool alive = !health || !health._isDead;
+            bool alive = !GetComponent<CharacterHealth>()._isDead;
 
-            if (motor)
-            {
-                motor.IsCrouching = IsCrouching;
-                motor.IsAiming = alive && HasAiming;
-            }
+            motor.IsCrouching = IsCrouching;
+            motor.IsAiming = alive && HasAiming;
 
             _fireWait = Mathf.Max(0f, _fireWait - Time.deltaTime);
 
@@ -84,7 +80,7 @@ namespace CoverShooter
             else if (HasMovement && move.sqrMagnitude > 0.000001f)
                 transform.rotation = Quaternion.LookRotation(move.normalized);
 
-            if (Fire && HasAiming && IsAllowedToFire && motor && motor.Gun && aim.sqrMagnitude > 0.000001f)
+            if (Fire && HasAiming && IsAllowedToFire && motor.Gun && aim.sqrMagnitude > 0.000001f)
             {
                 // Several shots in one long frame keep the rate fixed whatever the frame length.
                 float interval = 1f / Mathf.Max(0.01f, motor.Gun.Rate);

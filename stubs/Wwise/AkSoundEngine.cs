@@ -18,6 +18,6 @@ public static class AkSoundEngine
 
         _lastEvent = eventName;
         _lastObject = gameObject;
-        Console.WriteLine("[sound] " + eventName + " (" + (ReferenceEquals(gameObject, null) ? "no object" : gameObject.name) + ")");
+        Console.WriteLine("[sound] " + eventName + " (" + gameObject.name + ")");
     }
 }

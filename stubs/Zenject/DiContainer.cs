@@ -23,25 +23,18 @@ namespace Zenject
         }
 
         /// <summary>
-        /// Finds the instance bound for type and id: a binding of exactly that type first, else
-        /// one whose instance is assignable to it. A null or destroyed instance counts as unbound.
+        /// Finds the instance bound under exactly this type and id.
         /// </summary>
-        public bool TryResolve(Type type, object id, out object instance)
+        bool TryResolve(Type type, object id, out object instance)
         {
-            for (int pass = 0; pass < 2; pass++)
+            for (int i = 0; i < _bindings.Count; i++)
             {
-                for (int i = 0; i < _bindings.Count; i++)
+                InstanceBinding b = _bindings[i];
+
+                if (b.Type == type && Equals(b.Id, id))
                 {
-                    InstanceBinding b = _bindings[i];
-
-                    if (!Equals(b.Id, id) || IsMissing(b.Instance))
-                        continue;
-
-                    if (pass == 0 ? b.Type == type : type.IsInstanceOfType(b.Instance))
-                    {
-                        instance = b.Instance;
-                        return true;
-                    }
+                    instance = b.Instance;
+                    return true;
                 }
             }
 
@@ -101,12 +94,6 @@ namespace Zenject
                         method.Invoke(target, args);
                 }
             }
-        }
-
-        static bool IsMissing(object instance)
-        {
-            UnityEngine.Object obj = instance as UnityEngine.Object;
-            return ReferenceEquals(instance, null) || (!ReferenceEquals(obj, null) && !obj);
         }
 
         static string Describe(object target)

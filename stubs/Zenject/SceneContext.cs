@@ -13,19 +13,13 @@ namespace Zenject
     {
         public List<MonoInstaller> Installers = new List<MonoInstaller>();
 
-        public DiContainer Container { get; private set; }
-
         void Awake()
         {
-            Container = new DiContainer();
-            Container.BindInstance(Container);
+            DiContainer container = new DiContainer();
 
             for (int i = 0; i < Installers.Count; i++)
             {
-                if (!Installers[i])
-                    continue;
-
-                Installers[i]._container = Container;
+                Installers[i]._container = container;
                 Installers[i].InstallBindings();
             }
 
@@ -34,7 +28,7 @@ namespace Zenject
             for (int i = 0; i < behaviours.Length; i++)
             {
                 if (behaviours[i].gameObject.scene == gameObject.scene)
-                    Container.Inject(behaviours[i]);
+                    container.Inject(behaviours[i]);
             }
         }
     }

@@ -14,8 +14,7 @@ namespace UnityEngine.Advertisements
         {
             ShowResult result = ConfiguredResult();
             Debug.Log("Ad shown (" + placementId + "): " + result);
-            if (showOptions != null && showOptions.resultCallback != null)
-                showOptions.resultCallback(result);
+            showOptions.resultCallback(result);
         }
 
         private static ShowResult ConfiguredResult()

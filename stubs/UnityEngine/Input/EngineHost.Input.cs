@@ -9,11 +9,10 @@ namespace UnityEngine
 		public static void HoldKey(KeyCode key, bool held) { Input.Hold(key, held); }
 		/// <summary>The axis reads this value from the coming frame on (0 to let go).</summary>
 		public static void SetAxis(string name, float value) { Input.SetAxis(name, value); }
-		/// <summary>Holds or releases a named button (Input.GetButton...) from the coming frame on.</summary>
+		/// <summary>Holds or releases a named button (Input.GetButtonDown) from the coming frame on.</summary>
 		public static void SetButton(string name, bool held) { Input.Hold(name, held); }
-		/// <summary>The named button is down in the coming frame and up in the frame after.</summary>
+		/// <summary>Holds or releases a mouse button (0 is the left one) from the coming frame on.</summary>
 		public static void SetMouseButton(int button, bool held) { Input.Hold(KeyCode.Mouse0 + button, held); }
-		public static void SetMousePosition(Vector2 position) { Input.SetMousePosition(position); }
 		/// <summary>Moves the mouse there; button 0 goes down in the coming frame and up in the frame after.</summary>
 		public static void ClickMouse(Vector2 at)
 		{
@@ -21,7 +20,7 @@ namespace UnityEngine
 			Input.Press(KeyCode.Mouse0);
 		}
 
-		// Part B's share of Reset(): input, trigger contacts, quality level.
+		// This part's share of Reset(): input, trigger contacts, quality level.
 		static partial void OnReset()
 		{
 			Input.Clear();

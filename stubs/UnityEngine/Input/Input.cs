@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-		public static bool GetButton(string name) { return !_reset && _held.Contains(name); }
 		public static bool GetButtonDown(string name) { return !_reset && _down.Contains(name); }
 		/// <summary>The value held for the axis (no smoothing); 0 if none was set.</summary>
 		public static float GetAxis(string name) { float v; return !_reset && _axes.TryGetValue(name, out v) ? v : 0f; }

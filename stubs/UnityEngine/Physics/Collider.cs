@@ -17,7 +17,7 @@ namespace UnityEngine
 		public bool isTrigger { get { return _isTrigger; } set { _isTrigger = value; } }
 
 		/// <summary>Enabled, alive and on an object active in the hierarchy.</summary>
-		internal bool IsLive { get { return this && gameObject && _enabled && gameObject.activeInHierarchy; } }
+		internal bool IsLive { get { return this && _enabled && gameObject.activeInHierarchy; } }
 
 		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 LocalSize { get { return Vector3.one; } }

@@ -6,46 +6,23 @@ namespace UnityEngine
 {
 	public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
 
-	public struct Ray
-	{
-		Vector3 _origin, _direction;
-
-		public Ray(Vector3 origin, Vector3 direction) { _origin = origin; _direction = direction.normalized; }
-		public Vector3 origin { get { return _origin; } set { _origin = value; } }
-		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
-	}
-
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		public const int AllLayers = -1;
-		/// <summary>Whether queries with UseGlobal hit triggers (the engine's default: yes).</summary>
-		public static bool queriesHitTriggers = true;
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity,
 			int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
 		{
 			return Cast(origin, 0f, direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity,
-			int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-		{
-			RaycastHit hit;
-			return Cast(origin, 0f, direction, out hit, maxDistance, layerMask, queryTriggerInteraction);
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity,
-			int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-		{
-			return Cast(ray.origin, 0f, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
 		}
 
 		/// <summary>A sphere swept along the ray: the ray against each box grown by the radius. The point is on the box.</summary>
@@ -71,11 +48,11 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		// UseGlobal hits triggers, as the engine does by default.
 		static bool Passes(Collider c, int layerMask, QueryTriggerInteraction q)
 		{
 			if ((layerMask & (1 << c.gameObject.layer)) == 0) return false;
-			if (!c.isTrigger) return true;
-			return q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+			return !c.isTrigger || q != QueryTriggerInteraction.Ignore;
 		}
 
 		// Nearest entry of the ray into a live box grown by radius; boxes that already hold the start are skipped, like the engine.
@@ -86,12 +63,12 @@ namespace UnityEngine
 			if (dir == Vector3.zero) return false;
 			float best = maxDistance;
 			bool any = false;
+			Vector3 grow = new Vector3(radius, radius, radius);
 			foreach (Collider c in Collider.Live())
 			{
 				if (!Passes(c, layerMask, q)) continue;
 				Vector3 min, max;
 				c.GetBox(out min, out max);
-				Vector3 grow = new Vector3(radius, radius, radius);
 				float t; int axis;
 				if (!Enter(origin, dir, min - grow, max + grow, out t, out axis) || t > best) continue;
 				Vector3 normal = Vector3.zero;
@@ -164,8 +141,8 @@ namespace UnityEngine
 
 		static void Send(KeyValuePair<Collider, Collider> pair, string message)
 		{
-			if (pair.Key && pair.Value) pair.Key.gameObject.SendMessage(message, pair.Value, SendMessageOptions.DontRequireReceiver);
-			if (pair.Key && pair.Value) pair.Value.gameObject.SendMessage(message, pair.Key, SendMessageOptions.DontRequireReceiver);
+			pair.Key.gameObject.SendMessage(message, pair.Value, SendMessageOptions.DontRequireReceiver);
+			pair.Value.gameObject.SendMessage(message, pair.Key, SendMessageOptions.DontRequireReceiver);
 		}
 
 		internal static void Clear() { _contacts.Clear(); }

@@ -24,8 +24,7 @@ namespace UnityEngine.Purchasing
             {
                 _products[productIds[i]] = new ProductMetadata(DefaultPriceString);
             }
-            if (onInitialized != null)
-                onInitialized();
+            onInitialized();
         }
 
         /// <summary>
@@ -34,7 +33,7 @@ namespace UnityEngine.Purchasing
         public static ProductMetadata GetMetadata(string productId)
         {
             ProductMetadata metadata;
-            if (productId != null && _products.TryGetValue(productId, out metadata))
+            if (_products.TryGetValue(productId, out metadata))
                 return metadata;
             return null;
         }
@@ -48,8 +47,7 @@ namespace UnityEngine.Purchasing
             bool success = _succeedNextPurchase && GetMetadata(productId) != null;
             _succeedNextPurchase = false;
             Debug.Log("Purchase " + productId + ": " + (success ? "paid" : "failed (unpaid)"));
-            if (callback != null)
-                callback(success, productId);
+            callback(success, productId);
         }
 
         /// <summary>

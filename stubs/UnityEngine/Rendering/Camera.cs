@@ -26,7 +26,7 @@ namespace UnityEngine
 			get
 			{
 				_all.RemoveAll(c => !c);
-				return _all.Find(c => c.gameObject && c.isActiveAndEnabled && c.gameObject.CompareTag("MainCamera"));
+				return _all.Find(c => c.isActiveAndEnabled && c.gameObject.CompareTag("MainCamera"));
 			}
 		}
 

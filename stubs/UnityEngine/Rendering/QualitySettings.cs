@@ -8,24 +8,23 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		internal const int DefaultLevel = 3;
-		static readonly string[] _names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+		// Very Low, Low, Medium, High, Very High, Ultra.
+		const int LevelCount = 6;
 		static int _level = DefaultLevel;
 
-		public static string[] names { get { return (string[])_names.Clone(); } }
 		public static int GetQualityLevel() { return _level; }
 		/// <summary>Sets the level, clamped to the known levels.</summary>
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { _level = Mathf.Clamp(index, 0, _names.Length - 1); }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { _level = Mathf.Clamp(index, 0, LevelCount - 1); }
 	}
 
 	public static class ScreenCapture
 	{
 		/// <summary>Nothing is rendered: writes a black PNG of the screen's size times superSize at filename
-		/// (a relative path is taken from the project folder, the parent of Application.dataPath).</summary>
+		/// (a relative path is taken from the project folder, the parent of Application.dataPath), whose
+		/// folder the caller has made.</summary>
 		public static void CaptureScreenshot(string filename, int superSize = 1)
 		{
 			string path = Path.IsPathRooted(filename) ? filename : Path.Combine(Application.dataPath, "..", filename);
-			string dir = Path.GetDirectoryName(Path.GetFullPath(path));
-			if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
 			int scale = Math.Max(1, superSize);
 			File.WriteAllBytes(path, BlankPng(Screen.width * scale, Screen.height * scale));
 		}

@@ -1,6 +1,4 @@
 // Stand-in for the game engine's UI graphics (Graphic, Text, Image) and Canvas: data components, nothing is drawn.
-using System;
-
 namespace UnityEngine
 {
 	public class Canvas : Behaviour { }

@@ -6,13 +6,12 @@ namespace UnityEngine
 	[Serializable]
 	public class RectOffset
 	{
-		[SerializeField] int _left, _right, _top, _bottom;
+		// Only top and bottom are read by the scripts.
+		[SerializeField] int _top, _bottom;
 
 		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { _left = left; _right = right; _top = top; _bottom = bottom; }
+		public RectOffset(int left, int right, int top, int bottom) { _top = top; _bottom = bottom; }
 
-		public int left { get { return _left; } set { _left = value; } }
-		public int right { get { return _right; } set { _right = value; } }
 		public int top { get { return _top; } set { _top = value; } }
 		public int bottom { get { return _bottom; } set { _bottom = value; } }
 	}
@@ -46,7 +45,7 @@ namespace UnityEngine.UI
 
 	public class GridLayoutGroup : LayoutGroup
 	{
-		[SerializeField] Vector2 _spacing = Vector2.zero;
+		[SerializeField] Vector2 _spacing;
 		[SerializeField] int _constraintCount = 2;
 
 		public Vector2 spacing { get { return _spacing; } set { _spacing = value; } }

@@ -43,13 +43,13 @@ namespace UnityEngine.UI
 		public ToggleGroup group { get { return _group; } set { _group = value; if (_isOn && InGroup) _group.NotifyToggleOn(this); } }
 
 		/// <summary>Setting a new value invokes onValueChanged; turning on turns the rest of an active group off,
-		/// and the last one on in a group that does not allow all off stays on.</summary>
+		/// and the last one on in a group stays on (no group here allows all off).</summary>
 		public bool isOn
 		{
 			get { return _isOn; }
 			set
 			{
-				if (!value && InGroup && !_group.allowSwitchOff && !_group.AnyOtherOn(this)) value = true;
+				if (!value && InGroup && !_group.AnyOtherOn(this)) value = true;
 				if (value == _isOn) return;
 				_isOn = value;
 				if (value && InGroup) _group.NotifyToggleOn(this);
@@ -70,10 +70,6 @@ namespace UnityEngine.UI
 
 	public class ToggleGroup : MonoBehaviour
 	{
-		[SerializeField] bool _allowSwitchOff;
-
-		public bool allowSwitchOff { get { return _allowSwitchOff; } set { _allowSwitchOff = value; } }
-
 		// The group's members are the active toggles that name it.
 		Toggle[] Members() { return Array.FindAll(FindObjectsOfType<Toggle>(), t => t.group == this && t.isActiveAndEnabled); }
 
