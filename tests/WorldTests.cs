@@ -155,7 +155,7 @@ namespace Tests
 		public void MusicFollowsTheAlertedEnemiesAndEachEnemyHasAHealthBar()
 		{
 			Assert.Contains("State_Stealth", Play(2, 0));
-			Do("key K");
+			Do("key K", "click PauseButton", "wait 1", "click ResumeButton", "wait 2");
 			Assert.Equal(3, Find("EnemyHealthBars").GetComponentsInChildren<HUDFilledImage>().Length);
 			string music = Printed("hold axis Vertical 1", "wait 10.25", "release axis Vertical");
 			Assert.InRange(music.IndexOf("State_CombatLight"), 0, music.IndexOf("State_CombatHeavy"));

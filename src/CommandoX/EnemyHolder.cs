@@ -31,33 +31,37 @@ namespace CommandoX
                 _enemyHealth[i].event_OnDead.AddListener(OnEnemyDeath);
             }
             _enemySight = GetComponentsInChildren<AISight>();
-        }
-
-        void Start()
-        {
-            // One bar per enemy, taken after every Awake so the bar manager's pool is ready.
             _healthBars = new HUDFilledImage[_enemyHealth.Length];
-            for (int i = 0; i < _healthBars.Length; i++)
-            {
-                _healthBars[i] = EnemyHealthBarManager.Instance.GetHealthBar();
-                _healthBars[i].SetTargetTransform(_enemyHealth[i].transform);
-            }
         }
 
         void Update()
         {
+            // A bar hidden with the HUD went back to the pool; all such bars are let go before any
+            // is taken again, so no enemy keeps a bar that another has just taken.
             for (int i = 0; i < _healthBars.Length; i++)
             {
-                if (!_healthBars[i])
-                    continue;
-                // A dead enemy's bar is disabled, which returns it to the pool.
+                if (_healthBars[i] && !_healthBars[i].gameObject.activeSelf)
+                    _healthBars[i] = null;
+            }
+            // A living enemy takes a bar whenever it has none; a dead enemy's bar is disabled,
+            // which returns it to the pool.
+            for (int i = 0; i < _healthBars.Length; i++)
+            {
                 if (_enemyHealth[i]._isDead)
                 {
-                    _healthBars[i].gameObject.SetActive(false);
+                    if (_healthBars[i])
+                        _healthBars[i].gameObject.SetActive(false);
                     _healthBars[i] = null;
                 }
                 else
+                {
+                    if (!_healthBars[i])
+                    {
+                        _healthBars[i] = EnemyHealthBarManager.Instance.GetHealthBar();
+                        _healthBars[i].SetTargetTransform(_enemyHealth[i].transform);
+                    }
                     _healthBars[i].SetFillAmount(_enemyHealth[i].Health / _enemyHealth[i].MaxHealth);
+                }
             }
 
             // Posts a music state every frame: heavy combat for 3 or more alerted enemies, stealth
