@@ -19,7 +19,8 @@ namespace Example
 	///   hold key K / release key K, hold axis NAME V / release axis NAME, hold mouse / release mouse,
 	///   hold button NAME / release button NAME
 	///   tap X Y                  a mouse click at a screen point
-	///   call OBJECT METHOD [ARG] a public method of a component on the object (as a UnityEvent would call it)
+	///   call OBJECT METHOD [ARG] a public method (no property accessor) of a component on an active object,
+	///                            as a UnityEvent would call it
 	///   load SCENE               load a scene by name
 	///   show [NAME]              the UI a player sees now (or under one object)
 	///   quit                     the game loses focus and ends
@@ -270,19 +271,21 @@ namespace Example
 		}
 
 		/// <summary>
-		/// call OBJECT METHOD [ARG]: the first component of the object with a public method of that
-		/// name taking no argument or one (a string, number or bool).
+		/// call OBJECT METHOD [ARG]: the first component of the active object with a public method
+		/// (not a property accessor) of that name taking no argument or one (a string, number or bool).
 		/// </summary>
 		static bool Call(string[] words)
 		{
 			GameObject go = FindObject(Word(words, 1));
+			if (!go.activeInHierarchy)
+				return Fail("call: " + go.name + " is not active");
 			string method = Word(words, 2);
 			string argument = words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null;
 			foreach (MonoBehaviour component in go.GetComponents<MonoBehaviour>())
 			{
 				foreach (MethodInfo info in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
 				{
-					if (info.Name != method)
+					if (info.Name != method || info.IsSpecialName)
 						continue;
 					ParameterInfo[] parameters = info.GetParameters();
 					if (argument == null && parameters.Length == 0)
@@ -292,7 +295,16 @@ namespace Example
 					}
 					if (argument != null && parameters.Length == 1)
 					{
-						info.Invoke(component, new object[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) });
+						object value;
+						try
+						{
+							value = Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture);
+						}
+						catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+						{
+							return Fail("call: " + argument + " is not a " + parameters[0].ParameterType.Name);
+						}
+						info.Invoke(component, new object[] { value });
 						return true;
 					}
 				}

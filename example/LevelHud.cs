@@ -11,7 +11,8 @@ namespace Example
 	/// texts, fills, map, sticks) and its tutorial canvas. Object names are what a player clicks:
 	/// PauseButton, ResumeButton, RestartButton, MenuButton, NextButton, WatchADButton,
 	/// NoThanksButton, CrouchButton, SprintButton, CameraButton, HealthPackButton,
-	/// BottomPopupButton, Camera*Button, CameraToggle*, Gun1Button..Gun6Button (in the pause panel).
+	/// BottomPopupButton, Camera*Button, CameraToggle*, Gun1Button..Gun6Button and CheatsButton (in the
+	/// pause panel).
 	/// </summary>
 	sealed class LevelHud
 	{
@@ -52,6 +53,8 @@ namespace Example
 			Kit.Button(pause.gameObject, "ResumeButton", hud.ResumeGame, "Resume");
 			Kit.Button(pause.gameObject, "RestartButton", hud.RestartLevel, "Restart");
 			Kit.Button(pause.gameObject, "MenuButton", hud.LoadMenu, "Menu");
+			GameObject cheats = MenuScenes.CheatsCanvas();
+			Kit.Button(pause.gameObject, "CheatsButton", delegate { UnityEngine.Object.Instantiate(cheats); }, "Cheats");
 			GunPicks(w, pause.gameObject, AmmoBars(panel));
 
 			Dialog revive = Panel(canvas, "GameoverADPanel", "Watch an AD to revive?");

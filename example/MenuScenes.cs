@@ -525,10 +525,10 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The cheats canvas prefab, which the options' cheats button instantiates. A code goes to
-		/// its ApplyCheat (the code field's submit); Close removes it.
+		/// The cheats canvas prefab, which the options' and the pause panel's cheats buttons
+		/// instantiate. A code goes to its ApplyCheat (the code field's submit); Close removes it.
 		/// </summary>
-		static GameObject CheatsCanvas()
+		internal static GameObject CheatsCanvas()
 		{
 			GameObject root = Kit.Prefab("CheatsCanvas");
 			root.AddComponent<Canvas>();

@@ -28,7 +28,7 @@ namespace Tests
 
 		static void CashCheat()
 		{
-			Do("click OptionsButton", "click CheatsButton", "call CheatsCanvas ApplyCheat cash", "click CloseCheatsButton");
+			Do("click OptionsButton", "click CheatsButton", "call CheatsCanvas(Clone) ApplyCheat cash", "click CloseCheatsButton");
 		}
 
 		static int[] Slots()

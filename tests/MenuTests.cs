@@ -2,6 +2,7 @@ using System;
 using CommandoX;
 using CoverShooter;
 using DortaTix;
+using Example;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -158,10 +159,35 @@ namespace Tests
 			Do("click CloseCheatsButton");
 			Assert.Equal(1f, Time.timeScale);
 
-			Do("click RightButton", "wait 1", "click Downtown", "click PlayButton", "click LoadingNextButton", "wait 3",
-				"call CheatsManager ApplyCheat god", "call CheatsManager ApplyCheat enemygod");
-			Assert.False(Get<CharacterHealth>("Player").IsTakingDamage);
-			Assert.All(EnemyHolder.Instance.GetComponentsInChildren<CharacterHealth>(), h => Assert.False(h.IsTakingDamage));
+			// In a level, the pause panel opens the same canvas; Close keeps the game paused.
+			Do("click RightButton", "wait 1", "click Downtown", "click PlayButton", "click LoadingNextButton", "wait 3", "key K",
+				"click PauseButton", "click CheatsButton", "call CheatsCanvas(Clone) ApplyCheat god",
+				"call CheatsCanvas(Clone) ApplyCheat enemygod", "click CloseCheatsButton");
+			Assert.Equal(0f, Time.timeScale);
+			Do("click ResumeButton");
+			// The barrel's blast from this near kills a mortal player.
+			Walk(2.5f);
+			Shoot(0.2f);
+			Assert.Empty(UnityEngine.Object.FindObjectsOfType<Barrel>());
+			Assert.Equal(100f, Get<CharacterHealth>("Player").Health);
+			Shoot(1.5f);
+			Assert.Equal(100f, Get<CharacterHealth>("Enemy1").Health);
+		}
+
+		[Fact]
+		public void CallReachesPublicMethodsOfActiveObjectsOnlyAndRefusesABadArgument()
+		{
+			StartGame();
+			// A property setter, and the closed cheats canvas's template, are refused.
+			Assert.False(Commands.Execute("call GameData set_PremiumMode true"));
+			Assert.False(Commands.Execute("call CheatsCanvas ApplyCheat cash"));
+			Assert.False(GameData.Instance.PremiumMode);
+			Assert.Equal(0f, GameData.Instance.Salary);
+			// An argument that does not convert is refused, and the game goes on.
+			Do("click StoreTab");
+			Assert.False(Commands.Execute("call StorePanel SalaryBonusButtonClick abc"));
+			Do("click SalaryBonus0", "wait 0.5");
+			Assert.Equal("Purchase Failed: ", Popup());
 		}
 
 		[Fact]
