@@ -18,6 +18,7 @@ namespace Example
 	///   key K                    press a key (KeyCode name) for a frame
 	///   hold key K / release key K, hold axis NAME V / release axis NAME, hold mouse / release mouse,
 	///   hold button NAME / release button NAME
+	///   hold mouse X Y           press at a screen point, or move the held mouse there (a drag)
 	///   tap X Y                  a mouse click at a screen point
 	///   call OBJECT METHOD [ARG] a public method (no property accessor) of a component on an active object,
 	///                            as a UnityEvent would call it
@@ -147,6 +148,8 @@ namespace Example
 					EngineHost.SetAxis(Word(words, 2), hold ? Number(words, 3) : 0f);
 					return true;
 				case "mouse":
+					if (hold && words.Length > 2)
+						EngineHost.MoveMouse(new Vector2(Number(words, 2), Number(words, 3)));
 					EngineHost.SetMouseButton(0, hold);
 					return true;
 				case "button":
@@ -167,6 +170,8 @@ namespace Example
 			Selectable target = FindClickable(name);
 			if (!target.interactable)
 				return Fail("click: " + name + " (" + target.name + ") is not interactable");
+			// The press lands on the button, not where a drag left the pointer.
+			EngineHost.MoveMouse(target.transform.position);
 			EngineHost.SetMouseButton(0, true);
 			EngineHost.RunFrame(Frame);
 			bool done = target is Button ? ((Button)target).Click() : ((Toggle)target).Click();

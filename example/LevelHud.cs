@@ -1,6 +1,7 @@
 using CommandoX;
 using CoverShooter;
 using DortaTix;
+using TouchControls;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -133,11 +134,19 @@ namespace Example
 				.Set("_filledPackObject", Kit.Image(pack.gameObject, "HealthPackFilled", "HealthPackFilled").gameObject)
 				.Set("_filledPackGlowObject", Kit.Image(pack.gameObject, "HealthPackGlow", "HealthPackGlow", false).gameObject).ClickButton);
 
+			// The touch sticks sit at the bottom corners, the camera's swipe area between and above them.
 			GameObject movement = Kit.Rect("MovementAxesPanel", panel, 400f, 400f).gameObject;
+			movement.transform.localPosition = new Vector3(200f, 200f, 0f);
 			MovementJoystick = Joystick<Virtual_Joystick_L>(movement, "MovementJoystick");
+			MovementJoystick.AddComponent<TouchStick>().onStick.AddListener(delegate (Vector2 stick, bool held) { w.Input.ProvideMovementInput(stick); });
 			MovementAnimation = Kit.Image(movement, "MovementJoystickAnimation", "HandDrag", false).gameObject;
 			GameObject aim = Kit.Rect("AimAxesPanel", panel, 400f, 400f).gameObject;
+			aim.transform.localPosition = new Vector3(1080f, 200f, 0f);
 			AimJoystick = Joystick<Virtual_Joystick_R>(aim, "AimJoystick");
+			AimJoystick.AddComponent<TouchStick>().onStick.AddListener(w.Input.ProvideAimInput);
+			RectTransform swipe = Kit.Rect("SwipeArea", aim, 480f, 400f);
+			swipe.anchoredPosition = new Vector2(-440f, 260f);
+			swipe.gameObject.AddComponent<TouchSwipe>().onSwipe.AddListener(w.Input.ProvideSwipeInput);
 			AimAnimation = Kit.Image(aim, "AimJoystickAnimation", "HandDrag", false).gameObject;
 			CrouchAnimation = Kit.Image(panel, "CrouchAnimation", "HandTap", false).gameObject;
 			GameObject blocker = Kit.Image(panel, "RunningHUDRaycastBlocker", null, false).gameObject;

@@ -262,6 +262,30 @@ namespace Tests
 			Assert.Equal(new Vector2(-100f, 0f), Get<RectTransform>("AimJoystick/Knob").anchoredPosition);
 		}
 
+		/// <summary>
+		/// Touch mode's controls, dragged with the pointer: the movement stick (centre 200, 200),
+		/// the aim stick (1080, 200) and the swipe area (640, 460).
+		/// </summary>
+		[Fact]
+		public void TouchSticksWalkAimAndFireASwipeTurnsTheCameraAndKHidesThem()
+		{
+			Play(1, 0);
+			CharacterHealth barrel = Get<CharacterHealth>("Barrel");
+			Do("hold mouse 200 200", "wait 0.1", "hold mouse 200 300", "wait 1", "release mouse", "wait 0.5");
+			Assert.Equal(4f, Player.z, 0);
+			Do("hold mouse 1080 200", "wait 0.1", "hold mouse 1080 300", "wait 0.3", "release mouse");
+			Assert.Equal(0f, barrel.Health);
+			Vector3 heading = Heading;
+			Do("hold mouse 640 460", "wait 0.1", "hold mouse 650 460", "wait 1", "release mouse");
+			Assert.InRange(Vector3.Angle(heading, Heading), 30f, 90f);
+
+			Vector3 at = Player;
+			Do("key K", "hold mouse 200 200", "wait 0.1", "hold mouse 200 300", "wait 1", "release mouse");
+			Assert.Equal(at, Player);
+			Walk(1f);
+			Assert.Equal(4f, (Player - at).magnitude, 0);
+		}
+
 		static string Style()
 		{
 			return typeof(CameraController).GetField("_characterCameraType", BindingFlags.Instance | BindingFlags.NonPublic)

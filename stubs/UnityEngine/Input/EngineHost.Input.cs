@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static void SetButton(string name, bool held) { Input.Hold(name, held); }
 		/// <summary>Holds or releases a mouse button (0 is the left one) from the coming frame on.</summary>
 		public static void SetMouseButton(int button, bool held) { Input.Hold(KeyCode.Mouse0 + button, held); }
+		/// <summary>Moves the mouse there from the coming frame on.</summary>
+		public static void MoveMouse(Vector2 at) { Input.SetMousePosition(at); }
 		/// <summary>Moves the mouse there; button 0 goes down in the coming frame and up in the frame after.</summary>
 		public static void ClickMouse(Vector2 at)
 		{
