@@ -107,12 +107,15 @@ namespace Tests
 			ValueProperty field = OtherScenes.Param("n", PropertyType.Dynamic, "", label, "transform.localScale.x").valueProperty;
 			ValueProperty trimmed = OtherScenes.Param("n", PropertyType.Dynamic, "", label, "text").valueProperty;
 			ValueProperty unset = OtherScenes.Param("n", PropertyType.Dynamic, "static", null, null).valueProperty;
+			ValueProperty noParent = OtherScenes.Param("n", PropertyType.Dynamic, "", label, "transform.parent.name").valueProperty;
 			Assert.True(typed.IsValid());
 			Assert.False(disabled.IsValid());
 			Assert.Equal("1", field.propertyValue);
 			Assert.Equal("5", trimmed.propertyValue);
 			Assert.False(unset.IsValid());
 			Assert.Null(unset.propertyValue);
+			Assert.False(noParent.IsValid());
+			Assert.Null(noParent.propertyValue);
 			Object.Destroy(label.gameObject);
 			Do("wait 0.1");
 			Assert.False(trimmed.IsValid());

@@ -82,6 +82,9 @@ namespace Tests
 			Do("key K");
 			Shoot(1f);
 			Assert.Equal("ObjectiveNormal ObjectiveCompleted ObjectiveNormal", Icons("ObjectivePanel/ObjectiveIcon"));
+			// An objective that starts inactive keeps the count when it is activated.
+			Kit.Add<TriggerBasedObjective>("LateObjective", null, false).gameObject.SetActive(true);
+			Assert.Equal(1, MissionObjective.ObjectivesCompleted);
 			// Reach point 1 (z 20) counts on entry, reach point 2 (z 38..42) after 0.5 s inside.
 			Walk(5.5f);
 			Assert.False(Shown("ReachPoint1"));
@@ -352,6 +355,14 @@ namespace Tests
 			Assert.False(manager.IsMovingVia);
 			Do("wait 0.5");
 			Assert.StartsWith("Welcome back Ace.", Text("BottomPopupMessage"));
+
+			// A path started from the first one's onComplete is still moving, and then completes.
+			CutSceneNode[] nodes = Find("CutScenePath1").GetComponentsInChildren<CutSceneNode>();
+			manager.MoveCameraVia(nodes, false, () => manager.MoveCameraVia(nodes, false));
+			Do("wait 2.7");
+			Assert.True(manager.IsMovingVia);
+			Do("wait 2.7");
+			Assert.False(manager.IsMovingVia);
 		}
 
 		/// <summary>

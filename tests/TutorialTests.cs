@@ -73,5 +73,19 @@ namespace Tests
 			Assert.Equal(30f, Get<CharacterHealth>("Barrel").Health);
 			Assert.Equal(100f, Get<CharacterHealth>("Player").Health);
 		}
+
+		[Fact]
+		public void ABottomPopupShownFromAHideCallbackRunsItsOwnCallback()
+		{
+			Play(1, 0);
+			bool secondHidden = false;
+			HUDGeneralFunctions.Instance.ShowBottomPopupText("First", hideCallback: () =>
+				HUDGeneralFunctions.Instance.ShowBottomPopupText("Second", hideCallback: () => secondHidden = true));
+			Do("click BottomPopupButton", "wait 0.1");
+			Assert.Equal("Second", Text("BottomPopupMessage"));
+			Do("click BottomPopupButton", "wait 0.1");
+			Assert.True(secondHidden);
+			Assert.False(Find("BottomPopupText").activeInHierarchy);
+		}
 	}
 }

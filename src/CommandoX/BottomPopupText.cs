@@ -31,8 +31,8 @@ namespace CommandoX
             this.gameObject.SetActive(true);
         }
         /// <summary>
-        /// The callback runs once after hiding and is then cleared, so a second HidePopup does not
-        /// repeat it.
+        /// The callback runs once after hiding and is cleared before it runs, so a second
+        /// HidePopup does not repeat it and the callback may show the popup again.
         /// </summary>
         public void HidePopup()
         {
@@ -40,8 +40,9 @@ namespace CommandoX
 
             if (_hideCallback != null)
             {
-                _hideCallback();
+                Action hideCallback = _hideCallback;
                 _hideCallback = null;
+                hideCallback();
             }
         }
     }

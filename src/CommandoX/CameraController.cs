@@ -630,11 +630,11 @@ namespace CommandoX
 				currentNode++;
 			}
 
-            // IsMovingVia is still true inside onComplete, and the camera stays in MoveTo until
-            // the callback or caller sets another mode.
+            // IsMovingVia is false inside onComplete, so the callback may start another path,
+            // and the camera stays in MoveTo until the callback or caller sets another mode.
+            _moveViaCoroutine = null;
             if (onComplete != null)
                 onComplete();
-            _moveViaCoroutine = null;
         }
     }
 }

@@ -268,11 +268,13 @@ namespace CommandoX
         private void OnHideBottomPopupText()
         {
             RunningPanel.ShowHUDPanel(true);
-            // The callback is cleared after running, so it fires at most once per popup.
+            // The callback is cleared before running, so it fires at most once per popup and may
+            // show another popup with its own callback.
             if (_bottomPopupHideCallback != null) 
             {
-                _bottomPopupHideCallback();
+                System.Action hideCallback = _bottomPopupHideCallback;
                 _bottomPopupHideCallback = null;
+                hideCallback();
             }
         }
     }

@@ -1,6 +1,7 @@
 using DortaTix;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 
 namespace CommandoX
 {
@@ -15,12 +16,17 @@ namespace CommandoX
 
 		public static int ObjectivesCompleted { get; private set; }
 		public bool ObjectiveCompleted { get; private set; }
+		static Scene _countedScene;
 
 		protected virtual void Awake()
 		{
-			// The count is static and shared. Every objective that awakes resets it to zero,
-			// including one whose object starts inactive.
-			ObjectivesCompleted = 0;
+			// The count is static and shared. The first objective that awakes in a newly loaded
+			// scene resets it to zero; one whose object starts inactive keeps the count.
+			if (gameObject.scene != _countedScene)
+			{
+				_countedScene = gameObject.scene;
+				ObjectivesCompleted = 0;
+			}
 		}
 
 		protected virtual void Start()

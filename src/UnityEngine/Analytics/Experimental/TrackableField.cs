@@ -40,6 +40,11 @@ namespace UnityEngine.Analytics.Experimental
                 string[] parts = m_Path.Split('.');
                 foreach (var part in parts)
                 {
+                    // A null step ends the path, so the whole path reads as null.
+                    if (rVal == null)
+                    {
+                        return null;
+                    }
                     try
                     {
                         var pinfo = rVal.GetType().GetProperty(part);
