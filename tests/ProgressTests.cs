@@ -58,7 +58,7 @@ namespace Tests
 
 			PlayerPrefs.DeleteKey("DirtySaveData");
 			Restart();
-			Assert.Equal("", Text("SalaryText"));
+			Assert.Equal("0", Text("SalaryText"));
 			Assert.Equal(2, PlayerPrefs.GetInt("DirtySaveData"));
 
 			GameData.Instance.Salary = 7000;
@@ -70,7 +70,7 @@ namespace Tests
 			Example.Game.Start();
 			Do("wait 6");
 			Assert.Equal("Main", Scene());
-			Assert.Equal("", Text("SalaryText"));
+			Assert.Equal("0", Text("SalaryText"));
 		}
 
 		[Fact]

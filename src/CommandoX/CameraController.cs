@@ -124,7 +124,7 @@ namespace CommandoX
                 {
                     if (_targetCollders[i].isTrigger)
                     {
-                        break;
+                        continue;
                     }
 
                     repeating = 0;
@@ -629,6 +629,10 @@ namespace CommandoX
 
 				currentNode++;
 			}
+
+            // The appended rest-pose node is a helper made for this run only.
+            if (endAtCharacter)
+                Destroy(cutSceneNodes[cutSceneNodes.Length - 1].gameObject);
 
             // IsMovingVia is false inside onComplete, so the callback may start another path,
             // and the camera stays in MoveTo until the callback or caller sets another mode.

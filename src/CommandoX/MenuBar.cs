@@ -33,8 +33,8 @@ namespace CommandoX
         }
         void OnSalaryChange()
         {
-            // "#,#" adds thousands separators. A salary of 0 formats as an empty string.
-            _salaryText.text = Singleton<GameData>.Instance.Salary.ToString("#,#");
+            // "#,##0" adds thousands separators; a salary of 0 shows as "0".
+            _salaryText.text = Singleton<GameData>.Instance.Salary.ToString("#,##0");
         }
         void SetStarsText()
         {

@@ -110,7 +110,7 @@ namespace CommandoX
 		/// <summary>
 		/// Fills the active panel. The saved selection and scroll are restored only for the saved
 		/// environment. Example: active level 3 of 7 levels gives 3 / 6 = 0.5, so the scroll is
-		/// 0.5. Level 0 gives 1, which is the top of the list.
+		/// 0.5. Level 0 gives 1, which is the top of the list, also in a one-level season.
 		/// </summary>
 		public void SetActiveEnvironmentDirect(int environmentId)
 		{
@@ -119,7 +119,7 @@ namespace CommandoX
 			if (environmentId == Singleton<SavegameManager>.Instance.userData.missionSelectionData.activeEnvironment)
 			{
 				this._seasonPanels[this._activeSeasonPanel].SetActiveLevel(Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.activeLevel);
-				float val = (float)Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.activeLevel / (float)(Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.levels.Length - 1);
+				float val = (float)Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.activeLevel / (float)Mathf.Max(1, Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.levels.Length - 1);
 
 				this._seasonPanels[this._activeSeasonPanel].SetNormalizedScrollPosition(1 - val);
 			}

@@ -57,9 +57,10 @@ namespace CommandoX
 			BinaryFormatter bf = new BinaryFormatter();
 			// FileMode.Create replaces any existing file. fileName starts with a slash because it
 			// is appended to persistentDataPath.
-			Stream saveFileStream = File.Open(Application.persistentDataPath + fileName, FileMode.Create);
-			bf.Serialize(saveFileStream, userData.playerData);
-			saveFileStream.Close();
+			using (Stream saveFileStream = File.Open(Application.persistentDataPath + fileName, FileMode.Create))
+			{
+				bf.Serialize(saveFileStream, userData.playerData);
+			}
 		}
 
 		/// <summary>

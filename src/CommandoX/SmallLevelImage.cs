@@ -88,7 +88,7 @@ namespace CommandoX
         targetPos = new Vector2(_rectTransform.anchoredPosition.x, 0.0f);
       }
 
-      while (Mathf.Abs(transform.localPosition.y - targetPos.y) > 0.1f)
+      while (Mathf.Abs(_rectTransform.anchoredPosition.y - targetPos.y) > 0.1f)
       {
         // Moves a fixed fraction of the remaining distance each frame, e.g. about 13% at 60 fps
         // with speed 8.

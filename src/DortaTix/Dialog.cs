@@ -28,6 +28,10 @@ namespace DortaTix
 		/// </summary>
 		private bool _initiated = false;
 		private Coroutine _dialogCorutine;
+		/// <summary>
+		/// Counts started runs, so a run that an event listener replaced leaves the new one alone.
+		/// </summary>
+		private int _dialogRuns;
 
 		private void Awake()
 		{
@@ -60,6 +64,7 @@ namespace DortaTix
 
 		private IEnumerator DialogCoroutine(bool open)
 		{
+			int run = ++_dialogRuns;
 			// Each group keeps looping until all its entries reach timer 1. An empty group stops
 			// after its first pass, so with nothing configured the event still fires one frame
 			// later.
@@ -185,6 +190,9 @@ namespace DortaTix
 				}
 				event_OnClose.Invoke();
 			}
+			// A listener that opened or closed the dialog again has started a newer run.
+			if (run != _dialogRuns)
+				yield break;
 			_dialogCorutine = null;
 			if (open)
 			{

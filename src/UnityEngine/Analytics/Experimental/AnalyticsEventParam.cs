@@ -50,8 +50,8 @@ namespace UnityEngine.Analytics.Experimental
             public string name
             {
                 // Surrounding whitespace is dropped on each read, so stored names may carry
-                // padding.
-                get { return m_Name.Trim(); }
+                // padding; a name never set reads as null.
+                get { return m_Name == null ? null : m_Name.Trim(); }
             }
 
             public object value

@@ -61,8 +61,8 @@ namespace UnityEngine.Analytics.Experimental
                 {
                 case PropertyType.Static:
                     // An empty static value passes only when the declared type is not string, e.g.
-                    // an empty value typed System.Int32 is valid.
-                    return !string.IsNullOrEmpty (m_Value) || Type.GetType (m_ValueType) != typeof(string);
+                    // an empty value typed System.Int32, or with no type set, is valid.
+                    return !string.IsNullOrEmpty (m_Value) || m_ValueType == null || Type.GetType (m_ValueType) != typeof(string);
                 case PropertyType.Dynamic:
                     // A dynamic value that currently reads as null counts as invalid.
                     return m_Target != null && m_Target.GetValue () != null;
