@@ -28,10 +28,6 @@ namespace DortaTix
 		/// </summary>
 		private bool _initiated = false;
 		private Coroutine _dialogCorutine;
-		/// <summary>
-		/// Counts started runs, so a run that an event listener replaced leaves the new one alone.
-		/// </summary>
-		private int _dialogRuns;
 
 		private void Awake()
 		{
@@ -64,7 +60,6 @@ namespace DortaTix
 
 		private IEnumerator DialogCoroutine(bool open)
 		{
-			int run = ++_dialogRuns;
 			// Each group keeps looping until all its entries reach timer 1. An empty group stops
 			// after its first pass, so with nothing configured the event still fires one frame
 			// later.
@@ -135,7 +130,9 @@ namespace DortaTix
 					}
 					yield return null;
 				}
-				// Raised only after every color, position and scale entry has reached timer 1.
+				// Raised only after every color, position and scale entry has reached timer 1, with
+				// the run over, so a listener may open or close the dialog again.
+				_dialogCorutine = null;
 				event_OnOpen.Invoke();
 			}
 			else
@@ -188,12 +185,12 @@ namespace DortaTix
 					}
 					yield return null;
 				}
+				_dialogCorutine = null;
 				event_OnClose.Invoke();
 			}
 			// A listener that opened or closed the dialog again has started a newer run.
-			if (run != _dialogRuns)
+			if (_dialogCorutine != null)
 				yield break;
-			_dialogCorutine = null;
 			if (open)
 			{
 			}
