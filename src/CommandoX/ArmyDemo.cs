@@ -28,7 +28,7 @@ namespace CommandoX
             AkSoundEngine.PostEvent("Play_PlayButton", gameObject);
             
             // The instance is not kept. Anything further is up to the prefab.
-            GameObject loadingPanel = Instantiate(loadingPrefab);
+            Instantiate(loadingPrefab);
         }
     }
 }

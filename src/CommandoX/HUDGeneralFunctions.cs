@@ -231,7 +231,7 @@ namespace CommandoX
 
         private void PlayGame()
         {
-            GameObject loading = Instantiate(_loadingPrefab);
+            Instantiate(_loadingPrefab);
         }
 
         private void OnSalaryChange()

@@ -39,7 +39,7 @@ namespace CommandoX
         {
             AkSoundEngine.PostEvent("Play_PlayButton", gameObject);
             // Instantiating the loading prefab is all that starts the load here.
-            GameObject go = Instantiate(_loadingPrefab);
+            Instantiate(_loadingPrefab);
         }
     }
 }

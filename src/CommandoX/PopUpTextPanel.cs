@@ -26,8 +26,7 @@ namespace CommandoX
 			// Spawns the popup at the screen-space point of worldPos, as seen by the camera
 			// injected under id 3.
 			PoolObject popup = this._popupTextPool.GetFromPool(this._mainCamera.WorldToScreenPoint(worldPos), Quaternion.identity, this.transform);
-			PopUpText popUpText = popup.GetComponent<PopUpText>();
-			popUpText.SetText(text, color);
+			popup.GetComponent<PopUpText>().SetText(text, color);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace UnityEngine.Analytics.Experimental
             public string valueType
             {
                 get { return m_ValueType; }
-                set { m_ValueType = value as string; }
+                set { m_ValueType = value; }
             }
 
             public string propertyValue
