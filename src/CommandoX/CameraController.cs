@@ -156,8 +156,7 @@ namespace CommandoX
         void Awake()
 		{
 			_mainCameraTransform = transform;
-            var localTransform = new GameObject("CameraController");
-            _controllerTransform = localTransform.transform;
+            _controllerTransform = new GameObject("CameraController").transform;
             TargetTransform = _characterTarget;
         }
 
@@ -542,16 +541,16 @@ namespace CommandoX
             // heading now, not at the end of the run.
             if (endAtCharacter)
             {
-                var temp = cutSceneNodes;
-                cutSceneNodes = new CutSceneNode[temp.Length + 1];
+                var givenNodes = cutSceneNodes;
+                cutSceneNodes = new CutSceneNode[givenNodes.Length + 1];
 
-                for (var i = 0; i < temp.Length; i++)
+                for (var i = 0; i < givenNodes.Length; i++)
                 {
-                    cutSceneNodes[i] = temp[i];
+                    cutSceneNodes[i] = givenNodes[i];
                 }
 
-                var an = new GameObject("CamMoveViaLastNode");
-                var cutSceneNode = an.AddComponent<CutSceneNode>();
+                var lastNodeObject = new GameObject("CamMoveViaLastNode");
+                var cutSceneNode = lastNodeObject.AddComponent<CutSceneNode>();
 
                 _targetForward = _targetTransform.forward;
                 _targetForward.y = 0;
@@ -562,8 +561,8 @@ namespace CommandoX
                 _backwardDirection = _backwardDirectionCam;
                 _targetPos = _targetPosUpper + _backwardDirection * _camDistance;
 
-                an.transform.position = _targetPos;
-                an.transform.forward = Vector3.Lerp(an.transform.forward, (_targetPosUpper - an.transform.position), 1f);
+                lastNodeObject.transform.position = _targetPos;
+                lastNodeObject.transform.forward = Vector3.Lerp(lastNodeObject.transform.forward, (_targetPosUpper - lastNodeObject.transform.position), 1f);
 
                 cutSceneNodes[cutSceneNodes.Length - 1] = cutSceneNode;
             }

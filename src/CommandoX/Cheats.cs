@@ -31,11 +31,11 @@ namespace CommandoX
         public static void ToggleAllEnemiesImortalStatus()
         {
             // Only enemies parented under the EnemyHolder are affected.
-            CharacterHealth[] ens = Singleton<EnemyHolder>.Instance.GetComponentsInChildren<CharacterHealth>();
+            CharacterHealth[] enemyHealths = Singleton<EnemyHolder>.Instance.GetComponentsInChildren<CharacterHealth>();
 
-            for (int i = 0; i < ens.Length; i++)
+            for (int i = 0; i < enemyHealths.Length; i++)
             {
-                ens[i].IsTakingDamage = !ens[i].IsTakingDamage;
+                enemyHealths[i].IsTakingDamage = !enemyHealths[i].IsTakingDamage;
             }
         }
     }

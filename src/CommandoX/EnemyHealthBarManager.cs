@@ -31,8 +31,8 @@ namespace CommandoX
         {
             // Bars are parented to this object; the caller still sets the target transform and
             // fill amount.
-            PoolObject obj = _enemyHealthBarPool.GetFromPool(Vector3.zero, Quaternion.identity, transform);
-            HUDFilledImage hudImage = obj.GetComponent<HUDFilledImage>();
+            PoolObject poolObject = _enemyHealthBarPool.GetFromPool(Vector3.zero, Quaternion.identity, transform);
+            HUDFilledImage hudImage = poolObject.GetComponent<HUDFilledImage>();
             hudImage.SetTargetCamera(_targetCamera);
             return hudImage;
         }

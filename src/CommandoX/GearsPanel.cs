@@ -75,10 +75,10 @@ namespace CommandoX
         }
 
         /// <summary>
-        /// pos is the direction: 1 slides the new panel in from the right and the old one out to
+        /// direction: 1 slides the new panel in from the right and the old one out to
         /// the left, and -1 does the reverse.
         /// </summary>
-        private IEnumerator SetActiveSeason(int pos = 1)
+        private IEnumerator SetActiveSeason(int direction = 1)
         {
             int _lastActivePanel;
 
@@ -97,8 +97,8 @@ namespace CommandoX
                 continueLoop1 = false;
                 // easeOutQuad over timer1 from 0 to 1. At 2.5 per unscaled second the slide takes
                 // 0.4 s and also runs while paused.
-                _seasonPanels[_activeSeasonPanel].localPosition = new Vector3(Mathf.Lerp(_panelOffPos * pos, 0, EasingEquations.easeOutQuad(0, 1, timer1)), _seasonPanels[_activeSeasonPanel].localPosition.y, 0f);
-                _seasonPanels[_lastActivePanel].localPosition = new Vector3(Mathf.Lerp(0, -_panelOffPos * pos, EasingEquations.easeOutQuad(0, 1, timer1)), _seasonPanels[_lastActivePanel].localPosition.y, 0f);
+                _seasonPanels[_activeSeasonPanel].localPosition = new Vector3(Mathf.Lerp(_panelOffPos * direction, 0, EasingEquations.easeOutQuad(0, 1, timer1)), _seasonPanels[_activeSeasonPanel].localPosition.y, 0f);
+                _seasonPanels[_lastActivePanel].localPosition = new Vector3(Mathf.Lerp(0, -_panelOffPos * direction, EasingEquations.easeOutQuad(0, 1, timer1)), _seasonPanels[_lastActivePanel].localPosition.y, 0f);
 
                 // After timer1 is clamped to 1, one more pass sets the positions, so the panels
                 // land exactly on 0 and ±1920.

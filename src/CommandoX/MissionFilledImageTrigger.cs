@@ -17,7 +17,7 @@ namespace CommandoX
 		/// True means this entry has not been counted yet, so the timer sound posts once per entry.
 		/// Exit sets it back.
 		/// </summary>
-		bool _inTrigger = true;
+		bool _timerSoundPending = true;
 
 		void Awake()
 		{
@@ -35,10 +35,10 @@ namespace CommandoX
 					// The ratio is remaining time over total, so the fill drains: with 3 s total
 					// and 1 s held, 2/3 ≈ 0.67.
 					DortaTix.Singleton<MissionFilledImageManager>.Instance.OnFilledImageTriggerStay(this.transform, _timer / _completionTime);
-					if (_inTrigger)
+					if (_timerSoundPending)
 					{
 						AkSoundEngine.PostEvent("Play_Timer", gameObject);
-						_inTrigger = false;
+						_timerSoundPending = false;
 					}
 					// Once the timer reaches zero nothing here resets it, so completion fires only
 					// once.
@@ -62,7 +62,7 @@ namespace CommandoX
 					DortaTix.Singleton<MissionFilledImageManager>.Instance.OnFilledImageTriggerActionComplete();
 				}
 			}
-			_inTrigger = true;
+			_timerSoundPending = true;
 		}
 	}
 }

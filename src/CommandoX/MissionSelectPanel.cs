@@ -46,11 +46,11 @@ namespace CommandoX
 
 			// The clone is placed right after the original under the same parent, so both panels
 			// share layout. Both get Initiate before Start runs.
-			GameObject temp = GameObject.Instantiate(this._seasonPanelObject, this._seasonPanelObject.transform.parent);
-			temp.transform.SetSiblingIndex(this._seasonPanelObject.transform.GetSiblingIndex() + 1);
+			GameObject clonedPanelObject = GameObject.Instantiate(this._seasonPanelObject, this._seasonPanelObject.transform.parent);
+			clonedPanelObject.transform.SetSiblingIndex(this._seasonPanelObject.transform.GetSiblingIndex() + 1);
 
 			this._seasonPanels[0] = this._seasonPanelObject.GetComponent<SeasonPanel>();
-			this._seasonPanels[1] = temp.GetComponent<SeasonPanel>();
+			this._seasonPanels[1] = clonedPanelObject.GetComponent<SeasonPanel>();
 
 			for (int i = 0; i < this._seasonPanels.Length; i++)
 			{
@@ -119,9 +119,9 @@ namespace CommandoX
 			if (environmentId == Singleton<SavegameManager>.Instance.userData.missionSelectionData.activeEnvironment)
 			{
 				this._seasonPanels[this._activeSeasonPanel].SetActiveLevel(Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.activeLevel);
-				float val = (float)Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.activeLevel / (float)Mathf.Max(1, Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.levels.Length - 1);
+				float levelFraction = (float)Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.activeLevel / Mathf.Max(1, Singleton<SavegameManager>.Instance.userData.missionSelectionData.ActiveEnvironementData.levels.Length - 1);
 
-				this._seasonPanels[this._activeSeasonPanel].SetNormalizedScrollPosition(1 - val);
+				this._seasonPanels[this._activeSeasonPanel].SetNormalizedScrollPosition(1 - levelFraction);
 			}
 		}
 
@@ -182,11 +182,11 @@ namespace CommandoX
 		#endregion
 
 		/// <summary>
-		/// Swaps which panel is active, fills the newly active one, parks it at the pos side and
-		/// slides both. With pos 1, the new panel enters from +_panelOffPos and the old one leaves
+		/// Swaps which panel is active, fills the newly active one, parks it on the direction's side and
+		/// slides both. With direction 1, the new panel enters from +_panelOffPos and the old one leaves
 		/// toward -_panelOffPos.
 		/// </summary>
-		private System.Collections.IEnumerator SetActiveEnvironment(int environmentId, int pos = 1)
+		private System.Collections.IEnumerator SetActiveEnvironment(int environmentId, int direction = 1)
 		{
 			int _lastActivePanel = this._activeSeasonPanel;
 			if (this._activeSeasonPanel == 0)
@@ -199,7 +199,7 @@ namespace CommandoX
 			}
 
 			this.SetActiveEnvironmentDirect(environmentId);
-			this._seasonPanels[this._activeSeasonPanel].panel.localPosition = new Vector3(this._panelOffPos * pos, this._seasonPanels[this._activeSeasonPanel].panel.localPosition.y, 0);
+			this._seasonPanels[this._activeSeasonPanel].panel.localPosition = new Vector3(this._panelOffPos * direction, this._seasonPanels[this._activeSeasonPanel].panel.localPosition.y, 0);
 			this._seasonPanels[this._activeSeasonPanel].panel.gameObject.SetActive(true);
 			// Both buttons stay disabled during the slide and are set again from the bounds once
 			// it ends.
@@ -217,8 +217,8 @@ namespace CommandoX
 					// title bar advances 5 per second, about 0.2 s. Unscaled time keeps the slide
 					// running when timeScale is 0. Positions are set before the timer check, so
 					// the final frame draws at exactly t = 1.
-					this._seasonPanels[this._activeSeasonPanel].panel.localPosition = new Vector3(Mathf.Lerp(this._panelOffPos * pos, 0, EasingEquations.easeOutQuad(0, 1, timer1)), this._seasonPanels[this._activeSeasonPanel].panel.localPosition.y, 0);
-					this._seasonPanels[_lastActivePanel].panel.localPosition = new Vector3(Mathf.Lerp(0, -this._panelOffPos * pos, EasingEquations.easeOutQuad(0, 1, timer1)), this._seasonPanels[_lastActivePanel].panel.localPosition.y, 0);
+					this._seasonPanels[this._activeSeasonPanel].panel.localPosition = new Vector3(Mathf.Lerp(this._panelOffPos * direction, 0, EasingEquations.easeOutQuad(0, 1, timer1)), this._seasonPanels[this._activeSeasonPanel].panel.localPosition.y, 0);
+					this._seasonPanels[_lastActivePanel].panel.localPosition = new Vector3(Mathf.Lerp(0, -this._panelOffPos * direction, EasingEquations.easeOutQuad(0, 1, timer1)), this._seasonPanels[_lastActivePanel].panel.localPosition.y, 0);
 					if (timer1 < 1)
 					{
 						timer1 += Time.unscaledDeltaTime * 2.5f;
@@ -232,7 +232,7 @@ namespace CommandoX
 					continueLoop2 = false;
 					// The title bar moves half its width toward the outgoing side. It then snaps
 					// back to 0, and the titles are re-centred on the new environment.
-					this._titleBar.localPosition = new Vector3(Mathf.Lerp(0, -this._titleBarWidth * 0.5f * pos, EasingEquations.easeOutQuad(0, 1, timer2)), this._titleBar.localPosition.y, 0);
+					this._titleBar.localPosition = new Vector3(Mathf.Lerp(0, -this._titleBarWidth * 0.5f * direction, EasingEquations.easeOutQuad(0, 1, timer2)), this._titleBar.localPosition.y, 0);
 					if (timer2 < 1)
 					{
 						timer2 += Time.unscaledDeltaTime * 5.0f;

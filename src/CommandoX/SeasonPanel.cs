@@ -32,24 +32,24 @@ namespace CommandoX
 		/// </summary>
 		public void Initiate()
 		{
-			LevelSelectButton temp = this.buttonsContainer.GetComponentInChildren<LevelSelectButton>();
+			LevelSelectButton templateButton = this.buttonsContainer.GetComponentInChildren<LevelSelectButton>();
 			this.levelButtonsVerticalLayoutGroup = this.buttonsContainer.GetComponent<VerticalLayoutGroup>();
-			this.levelSelectButtonHeight = temp.GetComponent<RectTransform>().sizeDelta.y;
+			this.levelSelectButtonHeight = templateButton.GetComponent<RectTransform>().sizeDelta.y;
 
 			this.levelSelectButtons = new LevelSelectButton[16];
 			for (int i = 0; i < this.levelSelectButtons.Length; i++)
 			{
-				GameObject st = GameObject.Instantiate(temp.gameObject, this.buttonsContainer);
-				this.levelSelectButtons[i] = st.GetComponent<LevelSelectButton>();
+				GameObject buttonObject = GameObject.Instantiate(templateButton.gameObject, this.buttonsContainer);
+				this.levelSelectButtons[i] = buttonObject.GetComponent<LevelSelectButton>();
 				this.levelSelectButtons[i].SetSelected(false);
 
 				// Each listener needs its own copy of the index, because a lambda would otherwise
 				// capture the shared loop variable.
 				int buttonId = i;
-				st.GetComponent<Button>().onClick.AddListener(delegate { this.levelSelectButtons[buttonId].Click(buttonId); });
+				buttonObject.GetComponent<Button>().onClick.AddListener(delegate { this.levelSelectButtons[buttonId].Click(buttonId); });
 			}
 			this.lastSelectedButton = -1;
-			GameObject.Destroy(temp.gameObject);
+			GameObject.Destroy(templateButton.gameObject);
 		}
 
 		public void SetupSeasonDisplay(int environmentId)

@@ -26,12 +26,12 @@ namespace CoverShooter
         /// <summary>
         /// Slot the next save writes, 1 or 2; any other value makes every save do nothing.
         /// </summary>
-        private int i;
+        private int nextSlot;
 
         void Start()
         {
             // The first save after start always goes to slot 1.
-            i = 1;
+            nextSlot = 1;
             // Each gun tag must be on an object with an AmmoBar before that gun's Save method
             // runs.
             Gun1 = GameObject.FindGameObjectWithTag("Gun1");
@@ -53,7 +53,7 @@ namespace CoverShooter
             ammoBar = Gun1.GetComponent<AmmoBar>();
 
             // Slot 1 feeds the main gun bar in LoadData, slot 2 the secondary.
-            if (i == 1)
+            if (nextSlot == 1)
             {
                 so.Target1 = ammoBar.Target;
                 so.Name1 = ammoBar.Name;
@@ -66,10 +66,10 @@ namespace CoverShooter
                 so.AC1 = ammoBar.ActiveColor;
                 so.value1 = ammoBar.Value;
                 // Toggle after writing so the next save fills the other slot.
-                i = 2;
+                nextSlot = 2;
             }
 
-            else if (i == 2)
+            else if (nextSlot == 2)
             {
                 so.Target2 = ammoBar.Target;
                 so.Name2 = ammoBar.Name;
@@ -82,7 +82,7 @@ namespace CoverShooter
                 so.AC2 = ammoBar.ActiveColor;
                 so.value2 = ammoBar.Value;
                 // Back to slot 1, so the oldest pick is replaced next.
-                i = 1;
+                nextSlot = 1;
             }
         }
 
@@ -93,7 +93,7 @@ namespace CoverShooter
         {
             ammoBar = Gun2.GetComponent<AmmoBar>();
 
-            if (i == 1)
+            if (nextSlot == 1)
             {
                 so.Target1 = ammoBar.Target;
                 so.Name1 = ammoBar.Name;
@@ -105,10 +105,10 @@ namespace CoverShooter
                 so.BR1 = ammoBar.BackgroundRect;
                 so.AC1 = ammoBar.ActiveColor;
                 so.value1 = ammoBar.Value;
-                i = 2;
+                nextSlot = 2;
             }
 
-            else if (i == 2)
+            else if (nextSlot == 2)
             {
                 so.Target2 = ammoBar.Target;
                 so.Name2 = ammoBar.Name;
@@ -120,7 +120,7 @@ namespace CoverShooter
                 so.BR2 = ammoBar.BackgroundRect;
                 so.AC2 = ammoBar.ActiveColor;
                 so.value2 = ammoBar.Value;
-                i = 1;
+                nextSlot = 1;
             }
         }
 
@@ -131,7 +131,7 @@ namespace CoverShooter
         {
             ammoBar = Gun3.GetComponent<AmmoBar>();
 
-            if (i == 1)
+            if (nextSlot == 1)
             {
                 so.Target1 = ammoBar.Target;
                 so.Name1 = ammoBar.Name;
@@ -143,10 +143,10 @@ namespace CoverShooter
                 so.BR1 = ammoBar.BackgroundRect;
                 so.AC1 = ammoBar.ActiveColor;
                 so.value1 = ammoBar.Value;
-                i = 2;
+                nextSlot = 2;
             }
 
-            else if (i == 2)
+            else if (nextSlot == 2)
             {
                 so.Target2 = ammoBar.Target;
                 so.Name2 = ammoBar.Name;
@@ -158,7 +158,7 @@ namespace CoverShooter
                 so.BR2 = ammoBar.BackgroundRect;
                 so.AC2 = ammoBar.ActiveColor;
                 so.value2 = ammoBar.Value;
-                i = 1;
+                nextSlot = 1;
             }
         }
 
@@ -169,7 +169,7 @@ namespace CoverShooter
         {
             ammoBar = Gun4.GetComponent<AmmoBar>();
 
-            if (i == 1)
+            if (nextSlot == 1)
             {
                 so.Target1 = ammoBar.Target;
                 so.Name1 = ammoBar.Name;
@@ -181,10 +181,10 @@ namespace CoverShooter
                 so.BR1 = ammoBar.BackgroundRect;
                 so.AC1 = ammoBar.ActiveColor;
                 so.value1 = ammoBar.Value;
-                i = 2;
+                nextSlot = 2;
             }
 
-            else if (i == 2)
+            else if (nextSlot == 2)
             {
                 so.Target2 = ammoBar.Target;
                 so.Name2 = ammoBar.Name;
@@ -196,7 +196,7 @@ namespace CoverShooter
                 so.BR2 = ammoBar.BackgroundRect;
                 so.AC2 = ammoBar.ActiveColor;
                 so.value2 = ammoBar.Value;
-                i = 1;
+                nextSlot = 1;
             }
         }
 
@@ -207,7 +207,7 @@ namespace CoverShooter
         {
             ammoBar = Gun5.GetComponent<AmmoBar>();
 
-            if (i == 1)
+            if (nextSlot == 1)
             {
                 so.Target1 = ammoBar.Target;
                 so.Name1 = ammoBar.Name;
@@ -219,10 +219,10 @@ namespace CoverShooter
                 so.BR1 = ammoBar.BackgroundRect;
                 so.AC1 = ammoBar.ActiveColor;
                 so.value1 = ammoBar.Value;
-                i = 2;
+                nextSlot = 2;
             }
 
-            else if (i == 2)
+            else if (nextSlot == 2)
             {
                 so.Target2 = ammoBar.Target;
                 so.Name2 = ammoBar.Name;
@@ -234,7 +234,7 @@ namespace CoverShooter
                 so.BR2 = ammoBar.BackgroundRect;
                 so.AC2 = ammoBar.ActiveColor;
                 so.value2 = ammoBar.Value;
-                i = 1;
+                nextSlot = 1;
             }
         }
 
@@ -245,7 +245,7 @@ namespace CoverShooter
         {
             ammoBar = Gun6.GetComponent<AmmoBar>();
 
-            if (i == 1)
+            if (nextSlot == 1)
             {
                 so.Target1 = ammoBar.Target;
                 so.Name1 = ammoBar.Name;
@@ -257,10 +257,10 @@ namespace CoverShooter
                 so.BR1 = ammoBar.BackgroundRect;
                 so.AC1 = ammoBar.ActiveColor;
                 so.value1 = ammoBar.Value;
-                i = 2;
+                nextSlot = 2;
             }
 
-            else if (i == 2)
+            else if (nextSlot == 2)
             {
                 so.Target2 = ammoBar.Target;
                 so.Name2 = ammoBar.Name;
@@ -272,7 +272,7 @@ namespace CoverShooter
                 so.BR2 = ammoBar.BackgroundRect;
                 so.AC2 = ammoBar.ActiveColor;
                 so.value2 = ammoBar.Value;
-                i = 1;
+                nextSlot = 1;
             }
         }
     }
